@@ -46,6 +46,49 @@ public static class Scenes
 		return card;
 	}
 
+	/// <summary>The shop's item popup, sell list, balance, money labels and the sell and repair windows.</summary>
+	static GameObject ShopWindow(GameObject shop)
+	{
+		GameObject popup = Make("popup", shop.transform);
+		GameObject param = Make("param", popup.transform);
+		foreach (string kind in new[] { "weapon", "helmet", "shield", "price" })
+			Make("num", Make(kind, param.transform).transform, typeof(CanvasRenderer), typeof(Text));
+		Make("name", popup.transform, typeof(Text));
+		Make("text", popup.transform, typeof(Text));
+
+		GameObject row = Host.Prefab("inv_item", typeof(Image), typeof(inventory_btn_click));
+		row.tag = "inv_item_in_menu";
+		row.GetComponent<inventory_btn_click>().popup = popup;
+		Make("pic", row.transform, typeof(Image));
+		Make("health", row.transform, typeof(Text));
+		GameObject inventory = Make("Inventory", shop.transform);
+		inventory_menu list = Make("Panel", inventory.transform, typeof(inventory_menu)).GetComponent<inventory_menu>();
+		list.punkt = row;
+		list.inv_info = Make("no_items", inventory.transform, typeof(Text));
+
+		Make("balance", Make("Coins", shop.transform).transform, typeof(Text), typeof(Get_player_params_for_GUI)).GetComponent<Get_player_params_for_GUI>().type_of_param = "balance_mm";
+		GameObject change = Make("change", shop.transform);
+		Make("Text_Red_Example", change.transform, typeof(Text), typeof(GUI_cash_info));
+		Make("Text", Make("Text_Green_Example", change.transform, typeof(Text), typeof(GUI_cash_info)).transform, typeof(Text));
+		foreach (Text t in change.GetComponentsInChildren<Text>()) t.enabled = false;
+		foreach (GUI_cash_info c in change.GetComponentsInChildren<GUI_cash_info>()) c.enabled = false;
+
+		GameObject confirm = Make("confirm", shop.transform);
+		Make("btn_sell", confirm.transform, typeof(Button), typeof(sell_fix_script));
+		Make("btn_fix", confirm.transform, typeof(Button));
+		Make("balance", Make("Coins", confirm.transform).transform, typeof(Text));
+		GameObject slider = Make("Slider", confirm.transform, typeof(Slider));
+		slider.GetComponent<Slider>().maxValue = 100;
+		fix_new_sost_price fix = slider.AddComponent<fix_new_sost_price>();
+		fix.cur_sost = Make("cur_sost", slider.transform, typeof(Text));
+		fix.new_sost = Make("new_sost", slider.transform, typeof(Text));
+		fix.price = Make("price", confirm.transform, typeof(Text));
+		GameObject sell_all = Make("confirm_sell_all", shop.transform);
+		Make("btn_sell_all", sell_all.transform, typeof(Button), typeof(sell_fix_script));
+		Make("balance", Make("Coins", sell_all.transform).transform, typeof(Text));
+		return popup;
+	}
+
 	/// <summary>Scene 1: the menu's scripts, the shop window with its card templates, the camera.</summary>
 	public static void Menu()
 	{
@@ -63,6 +106,7 @@ public static class Scenes
 		foreach (string kind in new[] { "weapon", "shield", "helmet" })
 			Make("selected", Make(kind, Make("shop_info", shop.transform).transform).transform, typeof(Image));
 		Make("Panel", Make("Shop", shop.transform).transform);
+		GameObject popup = ShopWindow(shop);
 		GameObject loading = Make("loading_icon", canvas.transform, typeof(loading_icon));
 		loading.GetComponent<loading_icon>().loading_under = Make("loading_under", loading.transform, typeof(Image));
 		loading.GetComponent<loading_icon>().loading_top = Make("loading_top", loading.transform, typeof(Image));
@@ -77,6 +121,7 @@ public static class Scenes
 		menu.shop_w_ex = ShopCard("shop_w_ex");
 		menu.shop_s_ex = ShopCard("shop_s_ex");
 		menu.shop_h_ex = ShopCard("shop_h_ex");
+		foreach (GameObject card in new[] { menu.shop_w_ex, menu.shop_s_ex, menu.shop_h_ex }) card.GetComponent<inventory_item>().popup = popup;
 
 		GameObject camera = Make("Main Camera", null, typeof(Camera), typeof(BloomAndLensFlares), typeof(AudioSource));
 		camera.tag = "MainCamera";
