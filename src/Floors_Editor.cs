@@ -10,6 +10,5 @@ public class Floors_Editor : MonoBehaviour {
 		if (builder.Current_Mode != 2) return;
 		GameObject floor = Instantiate(builder.floors[builder.elem_type - 1], transform.parent.position, transform.parent.rotation) as GameObject;
 		floor.transform.SetParent(transform.parent);
-		floor.name = "floor";
 	}
 }

@@ -13,6 +13,5 @@ public class Walls_Editor : MonoBehaviour {
 		if (pieces == null) return;
 		GameObject wall = Instantiate(pieces[builder.elem_type - 1], transform.position, transform.rotation) as GameObject;
 		wall.transform.SetParent(transform);
-		wall.name = builder.Current_Mode == 3 ? "wall" : "doorway";
 	}
 }
