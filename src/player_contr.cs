@@ -2084,6 +2084,7 @@ public class player_contr : Photon.MonoBehaviour
                             // swing.
                             if (the_same_hit_name == "right") { the_same_hit_num++; }
                             else { the_same_hit_num = 0; }
+                            the_same_hit_name = "right";
                         }
 			        }
                     else
