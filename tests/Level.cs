@@ -156,6 +156,30 @@ static class Level
 			World.Under(menu, "window_inventar/Inventory/Panel", typeof(VerticalLayoutGroup));
 			World.Under(menu, "window_inventar/inv_info/Text", typeof(Text));
 			World.Under(menu, "window_inventar/inv_info", typeof(Image));
+			foreach (var (slot, kind, num) in new[] { ("weapon_under", "w", "damage_num"), ("helmet_under", "h", "helmet_num"), ("shield_under", "s", "shield_num") })
+			{
+				GameObject under = World.Under(menu, "window_inventar/Choosen_items/" + slot, typeof(CanvasRenderer), typeof(GUI_Inv_items_auotdisable));
+				under.GetComponent<GUI_Inv_items_auotdisable>().item_type = kind;
+				World.Under(under, num, typeof(Text), typeof(CanvasRenderer));
+				World.Under(under, "locked", typeof(Image));
+				World.Under(under, "choosen", typeof(Image), typeof(CanvasRenderer), typeof(inventory_choosen)).GetComponent<inventory_choosen>().type = kind;
+			}
+			GameObject tree = World.Under(menu, "window_skills/tree");
+			for (int i = 1; i <= 5; i++) World.Under(tree, "line_" + i, typeof(Image));
+			World.Under(menu, "window_skills/popup/name", typeof(Text));
+			World.Under(menu, "window_skills/popup/text", typeof(Text));
+			for (int id = 1; id <= 11; id++)
+			{
+				GameObject skill = World.Under(tree, "skill_" + id);
+				skill.tag = "skill_reader";
+				World.Under(skill, "active", typeof(Image), typeof(EventTrigger), typeof(Button));
+				World.Under(skill, "skill_status", typeof(Image));
+				World.Under(skill, "num", typeof(Text));
+				GUI_skill_element element = skill.AddComponent<GUI_skill_element>();
+				element.skill_id = id;
+				element.popup = menu.transform.Find("window_skills/popup").gameObject;
+			}
+			World.Under(menu, "window_skills/save", typeof(Button), typeof(skill_btn_save_reset));
 			menu.SetActive(false);
 
 			GameObject canvas = World.Obj("CANVAS");

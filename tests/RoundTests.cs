@@ -1,0 +1,158 @@
+using System.Linq;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RoundTests
+{
+	static player_contr Started(int type = 0, int difficulty = 1, int mode = 1, string sql = null, int seed = 1)
+	{
+		World.Fresh(seed);
+		if (sql != null) World.Sql(sql);
+		player_contr player = Level.Build(type, difficulty, mode);
+		Host.Step();
+		return player;
+	}
+
+	static void Press(KeyCode key) { Host.Hold(key); Host.Step(); Host.Release(key); }
+
+	[Fact]
+	public void Job28_keys_run_and_turn_swing_the_weapon_pause_and_quick_select_the_next_weapon()
+	{
+		player_contr player = Started(sql: "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (1, 'weapon', 500), (1, 'helmet', 500), (3, 'weapon', 500)");
+		Animator animator = player.GetComponent<Animator>();
+		GameObject.Find("Main Camera").transform.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Hold(KeyCode.UpArrow);
+		Host.Run(0.5f);
+		Assert.True(animator.GetBool("run"));
+		Assert.Equal(90f, player.transform.eulerAngles.y, 1);
+		Host.Release(KeyCode.UpArrow);
+		Host.Step();
+		Assert.False(animator.GetBool("run"));
+
+		Host.Hold(KeyCode.Space);
+		Host.Step();
+		Assert.Equal(0.3f, Time.timeScale);
+		Assert.True(GameObject.Find("CANVAS_GAME/Quick_Inventory"));
+		int[] chosen = new int[3];
+		for (int i = 0; i < 3; i++) { Press(KeyCode.RightArrow); Host.Run(0.2f); chosen[i] = player.personal_params[5]; }
+		Assert.Equal(new[] { 1, 3, 0 }, chosen);
+		Press(KeyCode.RightArrow); Host.Run(0.2f);
+		Host.Release(KeyCode.Space);
+		Host.Step();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(GameObject.Find("CANVAS_GAME/Quick_Inventory"));
+
+		Host.Hold(KeyCode.W);
+		for (int i = 0; i < 20; i++) { Host.Step(); Assert.InRange(animator.GetInteger("attack_type"), 2, 5); }
+		Host.Release(KeyCode.W);
+		Host.Step();
+		Assert.True(player.transform.Find(Level.Hand + "/item/trail").GetComponent<Xft.XWeaponTrail>().shown);
+
+		Press(KeyCode.Escape);
+		Host.Run(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(GameObject.Find("CANVAS_MENU"));
+		Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
+	[Fact]
+	public void Job29_the_counters_finish_the_round_and_health_comes_back_over_time()
+	{
+		player_contr player = Started(1);
+		Host.Run(0.5f);
+		Assert.Matches(@"^2:39:\d\d$", World.Text("CANVAS_GAME/GUI_Timer/num"));
+		player.personal_params[10] = 2;
+		Host.Run(5f);
+		Assert.True(player.Finished);
+
+		player = Started(2, 2);
+		Host.Run(0.3f);
+		Assert.Equal("3", World.Text("CANVAS_GAME/GUI_Timer/num"));
+		foreach (GameObject target in GameObject.FindGameObjectsWithTag("capture")) Object.Destroy(target);
+		Host.Run(0.3f);
+		Assert.True(player.Finished);
+
+		player = Started(4, 1);
+		Host.Run(0.3f);
+		GameObject.Find("Boss").GetComponent<enemy_contr>().Health = 0;
+		Host.Run(0.3f);
+		Assert.True(player.Finished);
+
+		player = Started(3, 1, 1, "UPDATE user_data SET skill_5=2");
+		typeof(player_contr).GetField("People_num", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(player, 1);
+		Host.Run(0.3f);
+		Assert.Equal("1", World.Text("CANVAS_GAME/GUI_Timer/num"));
+		Assert.False(player.Finished);
+		player.personal_params[1] = 100;
+		GameObject enemy = (GameObject)Object.Instantiate(GameObject.Find("Spawn").GetComponent<spawner>().models[0], player.transform.Find("Hit").position, Quaternion.identity);
+		enemy.GetComponent<enemy_contr>().enabled = true;
+		Host.Step();
+		enemy.GetComponent<enemy_contr>().Health = 1;
+		player.get_damage_void(7, false);
+		Host.Run(0.3f);
+		Assert.True(player.Finished);
+		Assert.Equal(100, player.personal_params[1]);
+
+		player.Finished = false;
+		Host.Run(3.5f);
+		Assert.Equal(106, player.personal_params[1]);
+		player.personal_params[1] = 198;
+		Host.Run(3.5f);
+		Assert.Equal(200, player.personal_params[1]);
+	}
+
+	[Fact]
+	public void Job30_the_round_end_shows_the_stats_records_progress_rewards_and_saves()
+	{
+		player_contr player = Started(1, 3, 1, "UPDATE user_data SET level=2, balance=5");
+		World.Sql("UPDATE levels_data SET last_level=7", "data");
+		LevelData.CampaignLevel = 8;
+		int respect;
+		SteamUserStats.GetStat("playerRespectPoints", out respect);
+		player.local_knockout_pts = 30; player.local_money_pts = 4;
+		player.Inventory.Add("s*2*321*9");
+		player.personal_params[11] = 1300;
+		player.Finished = true;
+		Host.Run(1.2f);
+		Assert.True(GameObject.Find("CANVAS_GAME/Start_message/statistics"));
+		Assert.False(GameObject.Find("CANVAS_GAME/Panel_left_top"));
+		Assert.Equal(LanguageSelector.DisplayTranslatedText(95), World.Text("CANVAS_GAME/Start_message/Text"));
+		string points = " " + LanguageSelector.DisplayTranslatedText(88);
+		Assert.Equal("30" + points, World.Text("CANVAS_GAME/Start_message/statistics/all_stats/param1"));
+		Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), GameObject.Find("CANVAS_GAME/Start_message/statistics/all_stats/param2").GetComponent<Text>().color);
+		Host.Step();
+		Assert.Equal("34" + points, World.Text("CANVAS_GAME/Start_message/statistics/all_stats/total"));
+		Assert.Equal(8, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.Equal("100", World.Text("CANVAS_GAME/Start_message/reward/money/num"));
+		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward/cub_1"));
+		Host.Run(1f);
+		Assert.Equal("2|1300|105", World.Sql("SELECT level || '|' || points || '|' || balance FROM user_data"));
+		Assert.Equal("2|shield|321", World.Sql("SELECT item_id || '|' || item_type || '|' || cur_sost FROM inventory"));
+		int after;
+		SteamUserStats.GetStat("playerRespectPoints", out after);
+		Assert.Equal(respect + 34, after);
+		Assert.Empty(Host.Errors);
+
+		player = Started(1, 1, 1);
+		World.Sql("UPDATE levels_data SET last_level=9", "data");
+		LevelData.CampaignLevel = 10;
+		player.Finished = true;
+		Host.Run(2.5f);
+		Assert.Equal(10, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.True(GameObject.Find("CANVAS_GAME/Start_message/reward/cub_1"));
+		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward/money"));
+
+		player = Started(1, 1, 1);
+		World.Sql("UPDATE levels_data SET last_level=9", "data");
+		LevelData.CampaignLevel = 3;
+		player.personal_params[12] = 40;
+		player.personal_params[1] = 0;
+		Host.Run(4f);
+		Assert.Equal(LanguageSelector.DisplayTranslatedText(94), World.Text("CANVAS_GAME/Start_message/Text"));
+		Assert.Equal(9, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.Equal(40, World.Int("SELECT balance FROM user_data"));
+		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward"));
+	}
+}
