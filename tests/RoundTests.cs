@@ -155,4 +155,123 @@ public class RoundTests
 		Assert.Equal(40, World.Int("SELECT balance FROM user_data"));
 		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward"));
 	}
+
+	[Fact]
+	public void Job31_the_pause_menu_stops_time_swaps_canvases_opens_windows_resumes_and_leaves()
+	{
+		World.Fresh();
+		Host.RegisterScene(2, () => Level.Build(0, 1, 1));
+		int menus = 0;
+		Host.RegisterScene(1, () => menus++);
+		Host.LoadScene(2);
+		Host.Step();
+		player_contr player = GameObject.Find("PLAYER").GetComponent<player_contr>();
+		player.message_send(1);
+		Press(KeyCode.Escape);
+		Host.Run(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(GameObject.Find("CANVAS_GAME"));
+		Assert.True(GameObject.Find("CANVAS_MENU"));
+		Assert.Equal(0, GameObject.FindGameObjectsWithTag("messages").Length);
+		Assert.True(Cursor.visible);
+
+		inventory_GLOBAL_script menu = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>();
+		foreach (var (punkt, window) in new[] { (2, 0), (3, 1), (4, 2), (5, 3), (6, 4), (8, 5) })
+		{
+			menu.glob_invent(punkt);
+			Assert.Equal(punkt + ":" + window, punkt + ":" + string.Join(",", Enumerable.Range(0, 6).Where(w => menu.windows_menu[w].activeSelf)));
+		}
+		menu.glob_invent(1);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(GameObject.Find("CANVAS_GAME"));
+		Assert.False(GameObject.Find("CANVAS_MENU"));
+		Assert.False(Cursor.visible);
+
+		player.Game_menu_buttons(7);
+		Host.Run(3f);
+		Assert.NotSame(player, GameObject.Find("PLAYER").GetComponent<player_contr>());
+		Assert.Equal(2, Application.loadedLevel);
+		GameObject.Find("PLAYER").GetComponent<player_contr>().Game_menu_buttons(6);
+		Host.Run(3f);
+		Assert.Equal((1, 1), (menus, Application.loadedLevel));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job32_the_in_game_inventory_lists_marks_equips_and_takes_off_with_slots_and_gauges()
+	{
+		player_contr player = Started(sql: "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (2, 'weapon', 600), (3, 'shield', 200)");
+		player.personal_params[7] = 2;
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU.SetActive(true);
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().glob_invent(2);
+		Host.Step();
+		Transform[] rows = GameObject.Find("CANVAS_MENU/window_inventar/Inventory/Panel").transform.Cast<Transform>().ToArray();
+		Assert.Equal(new[] { "[20%]", "[60%]" }, rows.Select(r => r.Find("health").GetComponent<Text>().text));
+		Assert.Equal(new Color(1f, 0.05f, 0f, 1f), rows[0].Find("health").GetComponent<Text>().color);
+		Assert.Equal(new[] { 1, 0 }, rows.Select(r => r.GetComponent<inventory_btn_click>().used));
+		Assert.True(rows[0].Find("choosen").GetComponent<Image>().enabled);
+		Assert.Equal("+4", World.Text("CANVAS_MENU/window_inventar/Choosen_items/shield_under/shield_num"));
+		Assert.Equal("+0", World.Text("CANVAS_MENU/window_inventar/Choosen_items/weapon_under/damage_num"));
+		Assert.Equal(0f, GameObject.Find("CANVAS_MENU/window_inventar/Choosen_items/weapon_under/damage_num").GetComponent<CanvasRenderer>().GetAlpha());
+
+		rows[1].GetComponent<inventory_btn_click>().work_it();
+		Host.Step();
+		Transform model = player.transform.Find(Level.Hand + "/item");
+		Assert.Equal(("use_weapon", 1, 2), (model.tag, player.personal_params[5], player.act_weapon_id));
+		Assert.Equal(600, player.personal_params[2]);
+		Assert.Equal("+3", World.Text("CANVAS_MENU/window_inventar/Choosen_items/weapon_under/damage_num"));
+		Assert.Equal(1f, GameObject.Find("CANVAS_MENU/window_inventar/Choosen_items/weapon_under/damage_num").GetComponent<CanvasRenderer>().GetAlpha());
+
+		player.GetComponent<player_contr>().Game_menu_buttons(1);
+		Host.Step();
+		Image gauge = GameObject.Find("CANVAS_GAME/active_under/GUI_Weapon/iznos").GetComponent<Image>();
+		Assert.Equal((0.6f, new Color(0.95f, 1f, 0f, 0.8f)), (gauge.fillAmount, gauge.color));
+		Assert.Equal("w1", GameObject.Find("CANVAS_GAME/active_under/GUI_Weapon/pic").GetComponent<Image>().sprite.name);
+		Assert.Equal(new Color(1f, 0.05f, 0f, 0.8f), GameObject.Find("CANVAS_GAME/active_under/GUI_Shield/iznos").GetComponent<Image>().color);
+
+		rows[0].GetComponent<inventory_btn_click>().work_it();
+		Host.Step();
+		Assert.Equal(0, player.personal_params[7]);
+		Assert.Equal(0, player.transform.Find(Level.Arm).childCount);
+		Assert.Equal(0, rows[0].GetComponent<inventory_btn_click>().used);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Job33_skill_points_are_staged_capped_committed_or_dropped_and_unlock_the_next_nodes()
+	{
+		player_contr player = Started(sql: "UPDATE user_data SET skill_points=3, skill_1=4");
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU.SetActive(true);
+		GUI_skill_element[] skills = Enumerable.Range(1, 11).Select(i => GameObject.Find("CANVAS_MENU/window_skills/tree/skill_" + i).GetComponent<GUI_skill_element>()).ToArray();
+		Button save = GameObject.Find("CANVAS_MENU/window_skills/save").GetComponent<Button>();
+		Host.Step();
+		Assert.False(save.interactable);
+		Assert.True(skills[2].transform.Find("active").GetComponent<Image>().enabled);
+		Assert.False(skills[4].transform.Find("active").GetComponent<Image>().enabled);
+
+		skills[0].update_skill(); skills[0].update_skill();
+		skills[1].update_skill(); skills[1].update_skill(); skills[1].update_skill();
+		Host.Step();
+		Assert.Equal((1, 2), (skills[0].add_to_skill, skills[1].add_to_skill));
+		Assert.True(save.interactable);
+		Assert.Equal("+2", skills[1].transform.Find("num").GetComponent<Text>().text);
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().glob_invent(10);
+		Host.Step();
+		Assert.False(save.interactable);
+		Assert.Equal((4, 0, 3), (player.personal_naviki[0], player.personal_naviki[1], player.personal_params[9]));
+
+		skills[1].update_skill();
+		skills[1].save_skill();
+		Assert.Equal((1, 2), (player.personal_naviki[1], player.personal_params[9]));
+		skills[0].update_skill();
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().glob_invent(11);
+		Assert.Equal((5, 1), (player.personal_naviki[0], player.personal_params[9]));
+		Assert.Equal("1|5|1", World.Sql("SELECT skill_points || '|' || skill_1 || '|' || skill_2 FROM user_data"));
+		bool achieved;
+		SteamUserStats.GetAchievement("SKILL_ACH_1", out achieved);
+		Assert.True(achieved);
+		Host.Step();
+		Assert.True(skills[4].transform.Find("active").GetComponent<Image>().enabled);
+		Assert.Equal(1f, skills[0].transform.Find("skill_status").GetComponent<Image>().fillAmount);
+	}
 }
