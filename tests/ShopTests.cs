@@ -66,6 +66,9 @@ public class ShopTests
 		Assert.Equal("2|weapon|1000", World.Sql("SELECT item_id || '|' || item_type || '|' || cur_sost FROM inventory"));
 		Assert.Equal("-45", GameObject.Find("CANVAS_MENU/window_shop/change").transform.Cast<Transform>().Last().GetComponent<Text>().text);
 		Assert.Equal("55", World.Text("CANVAS_MENU/window_shop/Coins/balance"));
+		int bought;
+		Steamworks.SteamUserStats.GetStat("buyNum", out bought);
+		Assert.Equal(1, bought);
 		Host.Step();
 		Assert.Single(Rows());
 		Assert.Equal(new[] { true, true, false, false, false }, Cards().Select(c => c.GetComponent<Button>().interactable));
@@ -110,6 +113,9 @@ public class ShopTests
 		Assert.Equal("48", World.Text("CANVAS_MENU/window_shop/confirm/Coins/balance"));
 		GameObject.Find("CANVAS_MENU/window_shop/confirm/btn_sell").GetComponent<sell_fix_script>().remove_item_from_db_by_id();
 		Assert.Equal(58, World.Int("SELECT balance FROM user_data WHERE id=1"));
+		int sold;
+		Steamworks.SteamUserStats.GetStat("sellNum", out sold);
+		Assert.Equal(1, sold);
 		Assert.Equal(0, World.Int("SELECT count(*) FROM inventory WHERE item_id=3"));
 		Assert.False(GameObject.Find("CANVAS_MENU/window_shop/confirm"));
 		Assert.Equal("58", World.Text("CANVAS_MENU/window_shop/Coins/balance"));

@@ -25,6 +25,7 @@ static class World
 	public static string Fresh(int seed = 1)
 	{
 		Host.Reset();
+		Steamworks.SteamAPI.Restart();
 		UnityEngine.Random.InitState(seed);
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		string clear = Path.Combine(dir, "StreamingAssets", "clear");

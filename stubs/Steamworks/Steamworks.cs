@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace Steamworks
 {
 	public struct AppId_t { public uint m_AppId; public AppId_t(uint value) { m_AppId = value; } }
@@ -43,6 +45,13 @@ namespace Steamworks
 		internal static readonly List<Action> pending = new List<Action>();
 
 		public static bool Init() { initialized = true; return true; }
+
+		/// <summary>For tests: a fresh client, with no stats, achievements, boards, DLC or pending results.</summary>
+		internal static void Restart()
+		{
+			initialized = false; results.Clear(); pending.Clear();
+			SteamUserStats.Clear(); SteamApps.Clear();
+		}
 		public static void Shutdown() { initialized = false; }
 
 		/// <summary>Delivers the call results that were pending when it was called.</summary>
@@ -88,6 +97,8 @@ namespace Steamworks
 		static readonly List<string> boardNames = new List<string>();
 		static readonly Dictionary<ulong, Dictionary<ulong, int>> scores = new Dictionary<ulong, Dictionary<ulong, int>>();
 		static readonly Dictionary<ulong, LeaderboardEntry_t[]> downloads = new Dictionary<ulong, LeaderboardEntry_t[]>();
+
+		internal static void Clear() { stats.Clear(); achievements.Clear(); boardNames.Clear(); scores.Clear(); downloads.Clear(); }
 
 		public static bool GetStat(string name, out int data) { return stats.TryGetValue(name, out data) || true; }
 		public static bool SetStat(string name, int data) { stats[name] = data; return true; }
@@ -152,6 +163,7 @@ namespace Steamworks
 		public static bool BIsDlcInstalled(AppId_t appID) { return owned.Contains(appID.m_AppId); }
 		/// <summary>For a test's own call only: no start, setting or file grants a DLC.</summary>
 		internal static void GrantDlcForTest(AppId_t appID) { owned.Add(appID.m_AppId); }
+		internal static void Clear() { owned.Clear(); }
 	}
 }
 
