@@ -22,7 +22,7 @@ static class Level
 		foreach (Type t in new[] { typeof(Animator), typeof(Rigidbody), typeof(CapsuleCollider), typeof(AudioSource) }) g.AddComponent(t);
 		World.Under(g, "mixamorig:Hips", typeof(Rigidbody));
 		World.Under(g, Head); World.Under(g, Hand); World.Under(g, Arm);
-		World.Under(g, "Hit", typeof(cant_move)).transform.localPosition = new Vector3(0, 1, 0.5f);
+		World.Under(g, "Hit", typeof(cant_move)).transform.localPosition = new Vector3(0, 0.3f, 0.3f);
 		World.Under(g, "Voice", typeof(AudioSource), typeof(voice_script)).GetComponent<voice_script>().scream = Clips(2);
 		World.Under(g, "Target", typeof(Animator));
 		World.Under(g, "Body", typeof(SkinnedMeshRenderer));
@@ -54,7 +54,7 @@ static class Level
 
 	public static GameObject Enemy(string name)
 	{
-		GameObject e = Host.Prefab(name, typeof(NavMeshAgent), typeof(enemy_contr));
+		GameObject e = Host.Prefab(name, typeof(NavMeshAgent), typeof(PhotonView), typeof(enemy_contr));
 		e.tag = "enemy";
 		Body(e);
 		enemy_contr c = e.GetComponent<enemy_contr>();
@@ -68,7 +68,7 @@ static class Level
 	}
 
 	/// <summary>Lays out the level scene over a building of six floor cells, with the level's own settings.</summary>
-	public static player_contr Build(int type = 1, int difficulty = 1, int mode = 1, bool start = true)
+	public static player_contr Build(int type = 1, int difficulty = 1, int mode = 1, bool start = true, bool online = false)
 	{
 		LevelData.LevelType = type; LevelData.LevelDifficulty = difficulty; LevelData.LevelMode = mode;
 		player_contr player = null;
@@ -83,7 +83,7 @@ static class Level
 			}
 
 			GameObject scripts = World.Obj("_GLOBAL_SCRIPTS", typeof(GLOBAL_items), typeof(GLOBAL_load_hit_audio), typeof(GLOBAL_pickup_items), typeof(inventory_GLOBAL_script), typeof(player_network));
-			scripts.GetComponent<player_network>().enabled = false;
+			scripts.GetComponent<player_network>().enabled = online;
 			GLOBAL_items items = scripts.GetComponent<GLOBAL_items>();
 			items.Weapons = Many(6, i => Host.Prefab("weapon_" + (i + 1)));
 			items.Helmets = Many(9, i => Host.Prefab("helmet_" + (i + 1)));
@@ -135,6 +135,7 @@ static class Level
 			reward.SetActive(false);
 			level_infos infos = start_message.AddComponent<level_infos>();
 			infos.stats = start_message.transform.Find("statistics").gameObject;
+			infos.stats.SetActive(false);
 			infos.reward = reward;
 			GameObject quick = World.Under(game, "Quick_Inventory", typeof(quick_inventory));
 			foreach (string slot in new[] { "cur_weapon", "cur_helmet", "cur_shield" }) World.Under(quick, slot + "/none", typeof(Image)).transform.parent.gameObject.AddComponent<Image>();
@@ -193,7 +194,8 @@ static class Level
 			camera.tag = "MainCamera";
 			World.Obj("EventSystem", typeof(EventSystem));
 
-			GameObject p = World.Obj("PLAYER", typeof(player_contr));
+			GameObject p = online ? Host.Prefab("PLAYER(online)", typeof(player_contr)) : World.Obj("PLAYER", typeof(player_contr));
+			if (online) Host.RegisterPrefab("PLAYER(online)", p);
 			p.tag = "Player";
 			Body(p);
 			player = p.GetComponent<player_contr>();
@@ -216,7 +218,7 @@ static class Level
 			spawn.help_window = World.Under(game, "help_window");
 			spawn.help_window.SetActive(false);
 			spawn.mission_gui = World.Under(game, "GUI_Timer");
-			if (!start) { player.enabled = false; spawn.enabled = false; infos.enabled = false; }
+			if (!start || online) { player.enabled = online; spawn.enabled = false; infos.enabled = false; }
 		});
 		return player;
 	}
