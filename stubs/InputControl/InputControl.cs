@@ -41,10 +41,9 @@ public class KeyMapping
 	public string name;
 	public CustomInput primaryInput;
 	public CustomInput secondaryInput;
-	public CustomInput thirdInput;
 	public bool isPressed(bool exact) { return Inputs.Any(i => i.isPressed(exact)); }
 	public bool isPressedDown(bool exact) { return Inputs.Any(i => i.isPressedDown(exact)); }
-	IEnumerable<CustomInput> Inputs { get { return new[] { primaryInput, secondaryInput, thirdInput }.Where(i => i != null); } }
+	IEnumerable<CustomInput> Inputs { get { return new[] { primaryInput, secondaryInput }.Where(i => i != null); } }
 }
 
 public static class InputControl
@@ -56,7 +55,7 @@ public static class InputControl
 	{
 		KeyMapping mapping = keys.FirstOrDefault(k => k.name == name);
 		if (mapping == null) { mapping = new KeyMapping { name = name }; keys.Add(mapping); }
-		mapping.primaryInput = primary; mapping.secondaryInput = secondary; mapping.thirdInput = third;
+		mapping.primaryInput = primary; mapping.secondaryInput = secondary;
 		return mapping;
 	}
 	public static KeyMapping setKey(string name, KeyCode primary, CustomInput secondary = null, CustomInput third = null)

@@ -61,7 +61,6 @@ public class PhotonStream
 		values = new Queue<object>(incoming ?? new object[0]);
 	}
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 	public void SendNext(object value) { values.Enqueue(value); }
 	public object ReceiveNext() { return values.Dequeue(); }
 	public object[] ToArray() { return values.ToArray(); }
@@ -71,9 +70,6 @@ public static class PhotonNetwork
 {
 	internal const int LocalPlayerId = 1;
 	public static bool autoJoinLobby = true;
-	public static int sendRate = 20, SendRate = 20, SerializationRate = 10;
-	public static bool connected { get; private set; }
-	public static bool inRoom { get; private set; }
 	public static bool isMasterClient { get { return true; } }
 
 	static void Broadcast(string callback)
@@ -84,14 +80,12 @@ public static class PhotonNetwork
 
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
-		connected = true;
 		if (autoJoinLobby) Broadcast("OnJoinedLobby");
 		return true;
 	}
 
 	public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
 	{
-		inRoom = true;
 		Broadcast("OnJoinedRoom");
 		return true;
 	}

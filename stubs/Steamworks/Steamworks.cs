@@ -31,7 +31,6 @@ namespace Steamworks
 		public CSteamID m_steamIDUser;
 		public int m_nGlobalRank;
 		public int m_nScore;
-		public int m_cDetails;
 	}
 
 	public enum ELeaderboardDataRequest { k_ELeaderboardDataRequestGlobal = 0, k_ELeaderboardDataRequestGlobalAroundUser = 1, k_ELeaderboardDataRequestFriends = 2, k_ELeaderboardDataRequestUsers = 3 }
@@ -52,7 +51,6 @@ namespace Steamworks
 			initialized = false; results.Clear(); pending.Clear();
 			SteamUserStats.Clear(); SteamApps.Clear();
 		}
-		public static void Shutdown() { initialized = false; }
 
 		/// <summary>Delivers the call results that were pending when it was called.</summary>
 		public static void RunCallbacks()

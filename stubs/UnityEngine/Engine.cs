@@ -32,10 +32,6 @@ namespace UnityEngine
 			if (!previous.TryGetValue(key, out first)) { previous[key] = Time.frameCount; return true; }
 			return first == Time.frameCount;
 		}
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static float GetAxis(string name) { return 0f; }
-		internal static IEnumerable<KeyCode> Held { get { return held.OrderBy(k => k); } }
 	}
 
 	public static class PlayerPrefs
@@ -47,9 +43,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string s ? s : string.Empty; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Screen
@@ -72,14 +66,11 @@ namespace UnityEngine
 	public class Display
 	{
 		public static Display[] displays = { new Display() };
-		public void Activate() { }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 
 	public static class Resources
@@ -107,8 +98,6 @@ namespace UnityEngine
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float f ? f : 0f; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int i ? i : 0; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void Play(string state) { }
 		public void SetLookAtPosition(Vector3 position) { }
 		public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight) { }
 	}
@@ -116,56 +105,37 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
-		public float mass = 1f;
-		public void AddForce(Vector3 force, ForceMode mode) { }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { }
-		public void AddRelativeForce(Vector3 force) { }
 	}
 
 	public class Collider : Component
 	{
 		bool on = true;
 		public bool enabled { get { return on; } set { on = value; } }
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { }
 	public class CapsuleCollider : Collider { }
-	public class SphereCollider : Collider { }
-	public class MeshCollider : Collider { }
 
 	public struct RaycastHit
 	{
-		public Transform transform;
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { hit = new RaycastHit(); return false; }
 	}
 
 	public class NavMeshAgent : Behaviour
 	{
 		Vector3 target;
-		public float speed = 3.5f;
-		public float stoppingDistance;
-		public bool isStopped;
 		public Vector3 destination { get { return target; } set { target = value; } }
 		public Vector3 steeringTarget { get { return target; } }
 		public float remainingDistance { get { return Vector3.Distance(transform.position, target); } }
-		public bool SetDestination(Vector3 target) { destination = target; return true; }
-		public void Stop() { isStopped = true; }
-		public void Resume() { isStopped = false; }
 	}
 
 	// Rendering: state only.
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class MovieTexture : Texture
 	{
 		/// <summary>How long the video plays, in unscaled seconds; the host sets it.</summary>
@@ -175,7 +145,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return startedAt >= 0f && (loop || Time.realtimeSinceStartup - startedAt < duration); } }
 		public void Play() { startedAt = Time.realtimeSinceStartup; }
 		public void Stop() { startedAt = -1f; }
-		public void Pause() { startedAt = -1f; }
 	}
 	public class Sprite : Object { }
 
@@ -192,13 +161,9 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public int renderQueue;
-		public Material() { }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 		public void SetFloat(string name, float value) { properties[name] = value; }
-		public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) && v is float f ? f : 0f; }
 		public void SetInt(string name, int value) { properties[name] = (float)value; }
 		public void SetColor(string name, Color value) { properties[name] = value; }
-		public Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) && v is Color c ? c : Color.clear; }
 		public void EnableKeyword(string k) { keywords.Add(k); }
 		public void DisableKeyword(string k) { keywords.Remove(k); }
 		public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
@@ -210,24 +175,19 @@ namespace UnityEngine
 		public bool enabled { get { return on; } set { on = value; } }
 		public Material[] materials = { new Material() };
 		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
 		public Rendering.ShadowCastingMode shadowCastingMode;
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
-	public class LineRenderer : Renderer { }
 
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor;
-		public float fieldOfView = 60f;
-		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g ? g.GetComponent<Camera>() : null; } }
 	}
 
 	public class Light : Behaviour
 	{
 		public float intensity = 1f;
-		public Color color = Color.white;
 	}
 
 	// Sound: state only.
@@ -241,15 +201,11 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool loop;
-		public bool mute;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
 		float startedAt = -1f;
-		public bool isPlaying { get { return startedAt >= 0f && clip != null && (loop || Time.time - startedAt < clip.length); } }
+		public bool isPlaying { get { return startedAt >= 0f && clip != null && Time.time - startedAt < clip.length; } }
 		public void Play() { startedAt = Time.time; }
 		public void Stop() { startedAt = -1f; }
-		public void Pause() { startedAt = -1f; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 }
 
@@ -257,7 +213,7 @@ namespace UnityEngine.Audio
 {
 	public class AudioMixer : Object
 	{
-		public readonly List<AudioMixerSnapshot> snapshots = new List<AudioMixerSnapshot>();
+		readonly List<AudioMixerSnapshot> snapshots = new List<AudioMixerSnapshot>();
 		public AudioMixerSnapshot current;
 		public AudioMixerSnapshot FindSnapshot(string name)
 		{

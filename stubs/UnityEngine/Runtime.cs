@@ -113,12 +113,6 @@ namespace UnityEngine
 			if (y is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested, null);
 		}
 
-		internal static IEnumerator Delayed(MonoBehaviour mb, string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(mb, methodName, null);
-		}
-
 		internal static void Step(float dt)
 		{
 			Time.frameCount++;
@@ -222,7 +216,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
-			GameObject copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			GameObject copy = new GameObject(source.name) { tag = source.tag };
 			copy.activeSelfFlag = source.activeSelfFlag;
 			map[source] = copy;
 			Transform st = source.transform, ct = copy.transform;
@@ -339,14 +333,12 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction { public bool isDone; public bool allowSceneActivation = true; public float progress; }
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Time
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup;
-		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
 	}
 
@@ -355,7 +347,6 @@ namespace UnityEngine
 		public static string dataPath = ".";
 		public static int loadedLevel;
 		public static int targetFrameRate = -1;
-		public static bool isPlaying = true;
 		public static void LoadLevel(int index) { Runtime.pendingLevel = index; }
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation(); }
 		public static void Quit() { Host.QuitRequested = true; }

@@ -33,24 +33,18 @@ namespace UnityEngine.UI
 		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 	}
 
-	public class RawImage : Graphic { public Texture texture; }
-
 	public class Selectable : Behaviour { public bool interactable = true; }
 	public class Button : Selectable { }
-	public class Toggle : Selectable { public bool isOn; }
 
 	public class Slider : Selectable
 	{
 		float current;
 		public float minValue;
 		public float maxValue = 1f;
-		public bool wholeNumbers;
 		public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
 	}
 
-	public class LayoutGroup : Behaviour { }
-	public class VerticalLayoutGroup : LayoutGroup { }
-	public class HorizontalLayoutGroup : LayoutGroup { }
+	public class VerticalLayoutGroup : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
@@ -60,7 +54,5 @@ namespace UnityEngine.EventSystems
 	public class EventSystem : MonoBehaviour
 	{
 		public static EventSystem current { get { return Object.FindObjectOfType(typeof(EventSystem)) as EventSystem; } }
-		public GameObject currentSelectedGameObject;
-		public void SetSelectedGameObject(GameObject g) { currentSelectedGameObject = g; }
 	}
 }
