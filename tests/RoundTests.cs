@@ -274,4 +274,21 @@ public class RoundTests
 		Assert.True(skills[4].transform.Find("active").GetComponent<Image>().enabled);
 		Assert.Equal(1f, skills[0].transform.Find("skill_status").GetComponent<Image>().fillAmount);
 	}
+
+	[Fact]
+	public void Job4_settings_saved_from_the_pause_menu_are_stored_and_applied_the_same_way()
+	{
+		player_contr player = Started();
+		GameObject menu = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU;
+		menu.SetActive(true);
+		GameObject rows = World.Under(menu, "window_settings/params");
+		var values = new (string, float)[] { ("resolution", 10), ("fullscreen", 2), ("quality", 4), ("bloom", 2), ("language", 1), ("music_volume", 10), ("sfx_volume", 20), ("speech_volume", 30), ("screen_num", 0) };
+		foreach (var (name, value) in values) World.Add<game_settings>(rows, name).value = value;
+		GameObject.Find("Main Camera").GetComponent<BloomAndLensFlares>().enabled = true;
+		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().glob_invent(9);
+		Assert.Equal((10, 4, 30), (PlayerPrefs.GetInt("resolution"), PlayerPrefs.GetInt("quality"), PlayerPrefs.GetInt("speech_volume")));
+		Assert.Equal((1920, 1080, false), (Screen.width, Screen.height, Screen.fullScreen));
+		Assert.False(GameObject.Find("Main Camera").GetComponent<BloomAndLensFlares>().enabled);
+		Assert.True(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().windows_menu[2].activeSelf);
+	}
 }
