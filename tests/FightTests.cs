@@ -244,6 +244,7 @@ public class FightTests
 		Assert.Equal("item", player.transform.Find(Level.Hand).GetChild(0).name);
 		Host.Run(20f);
 		Assert.False(untouched);
+		Assert.Empty(Messages());
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -114,9 +114,13 @@ public class RoundTests
 		player.local_knockout_pts = 30; player.local_money_pts = 4;
 		player.Inventory.Add("s*2*321*9");
 		player.personal_params[11] = 1300;
+		AudioSource music = GameObject.Find("Main Camera").GetComponent<AudioSource>();
+		Assert.True(music.isPlaying);
+		Assert.Contains(music.clip, GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_load_hit_audio>().Soundtrack);
 		player.Finished = true;
 		Host.Run(1.2f);
 		Assert.True(GameObject.Find("CANVAS_GAME/Start_message/statistics"));
+		Assert.False(music.isPlaying);
 		Assert.False(GameObject.Find("CANVAS_GAME/Panel_left_top"));
 		Assert.Equal(LanguageSelector.DisplayTranslatedText(95), World.Text("CANVAS_GAME/Start_message/Text"));
 		string points = " " + LanguageSelector.DisplayTranslatedText(88);
