@@ -170,7 +170,6 @@ namespace UnityEngine
 		internal string methodName;
 		internal MonoBehaviour owner;
 		internal float waitLeft;
-		internal Coroutine waitFor;
 		internal int startFrame;
 		internal bool done;
 	}

@@ -109,8 +109,6 @@ namespace UnityEngine
 			catch (Exception ex) { c.done = true; Report(c.owner, c.methodName ?? "coroutine", ex); return; }
 			object y = c.routine.Current;
 			c.waitLeft = y is WaitForSeconds w ? w.seconds : 0f;
-			c.waitFor = y as Coroutine;
-			if (y is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested, null);
 		}
 
 		internal static void Step(float dt)
@@ -129,7 +127,6 @@ namespace UnityEngine
 			{
 				if (c.done || c.startFrame == Time.frameCount) continue;
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
-				if (c.waitFor != null) { if (!c.waitFor.done) continue; c.waitFor = null; }
 				c.waitLeft -= Time.deltaTime;
 				if (c.waitLeft > 1e-5f) continue;
 				Advance(c);
