@@ -67,6 +67,7 @@ public class inventory_GLOBAL_script : MonoBehaviour {
 			} else if (punkt == 2) {
 
 					player.GetComponent<player_contr>().activation_main_menu_btns(false);
+					windows_menu[0].SetActive(true);
 					player.GetComponent<player_contr>().Game_menu_buttons(2);
 			
 
@@ -81,7 +82,6 @@ public class inventory_GLOBAL_script : MonoBehaviour {
 							w++;
 						}
 
-							windows_menu[0].SetActive(true);
 
 
 			} else if (punkt == 3) {

@@ -164,6 +164,7 @@ public class RoundTests
 	public void Job31_the_pause_menu_stops_time_swaps_canvases_opens_windows_resumes_and_leaves()
 	{
 		World.Fresh();
+		World.Sql("INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (2, 'weapon', 600)");
 		Host.RegisterScene(2, () => Level.Build(0, 1, 1));
 		int menus = 0;
 		Host.RegisterScene(1, () => menus++);
@@ -180,10 +181,12 @@ public class RoundTests
 		Assert.True(Cursor.visible);
 
 		inventory_GLOBAL_script menu = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>();
-		foreach (var (punkt, window) in new[] { (2, 0), (3, 1), (4, 2), (5, 3), (6, 4), (8, 5) })
+		foreach (var (punkt, window) in new[] { (3, 1), (2, 0), (4, 2), (5, 3), (6, 4), (8, 5) })
 		{
 			menu.glob_invent(punkt);
 			Assert.Equal(punkt + ":" + window, punkt + ":" + string.Join(",", Enumerable.Range(0, 6).Where(w => menu.windows_menu[w].activeSelf)));
+			Host.Step();
+			if (punkt == 2) Assert.Equal(new[] { "[60%]" }, GameObject.FindGameObjectsWithTag("inv_item_in_menu").Select(r => r.transform.Find("health").GetComponent<Text>().text));
 		}
 		menu.glob_invent(1);
 		Assert.Equal(1f, Time.timeScale);
