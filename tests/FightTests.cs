@@ -70,7 +70,7 @@ public class FightTests
 	public void Job23_the_fighter_loads_its_save_sets_health_by_skill_and_fills_the_experience_bar()
 	{
 		World.Fresh();
-		World.Sql("UPDATE user_data SET level=3, points=2000, skill_points=2, skill_2=3, skill_5=1, balance=77; INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (2, 'weapon', 500), (1, 'helmet', 900)");
+		World.Sql("UPDATE user_data SET level=@0, points=@1, skill_points=@2, skill_2=@3, skill_5=@4, balance=@5; INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@6, @7, @8), (@9, @10, @11)", 3, 2000, 2, 3, 1, 77, 2, "weapon", 500, 1, "helmet", 900);
 		player_contr player = Level.Build();
 		Host.Step();
 		Assert.Equal((3, 2000, 2, 77), (player.personal_params[8], player.personal_params[11], player.personal_params[9], player.personal_params[12]));

@@ -17,7 +17,7 @@ public class FiguresLookKeysTests
 	public void Job12_labels_show_the_database_figures_and_follow_the_live_player()
 	{
 		World.Fresh();
-		World.Sql("UPDATE user_data SET balance=250, points=-5, level=7");
+		World.Sql("UPDATE user_data SET balance=@0, points=@1, level=@2", 250, -5, 7);
 		GameObject canvas = World.Obj("CANVAS");
 		Text[] db = new[] { "balance_mm", "points_mm", "level_mm" }.Select(k => Label(k, canvas)).ToArray();
 		World.Under(canvas, "panel/Text", typeof(Text), typeof(CanvasRenderer));
@@ -47,7 +47,7 @@ public class FiguresLookKeysTests
 	public void Job13_look_options_unlock_by_level_and_the_choice_is_saved_and_applied()
 	{
 		World.Fresh();
-		World.Sql("UPDATE user_data SET level=4");
+		World.Sql("UPDATE user_data SET level=@0", 4);
 		GameObject player = World.Obj("PLAYER");
 		player.SetActive(false);
 		player_skin skin = player.AddComponent<player_skin>();

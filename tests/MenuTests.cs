@@ -51,10 +51,9 @@ public class BootAndMenuTests
 	[Fact]
 	public void Job2_windows_open_alone_close_all_click_sounds_and_saved_keys_override_defaults()
 	{
-		World.Fresh();
+		Menu();
 		InputControl.setKey("Kick", KeyCode.K, null, null);
 		Controls.save();
-		Host.RegisterScene(1, Scenes.Menu);
 		Host.LoadScene(1);
 		Host.Step();
 		main_menu_funcs menu = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<main_menu_funcs>();

@@ -6,10 +6,10 @@ using Xunit;
 
 public class RoundTests
 {
-	static player_contr Started(int type = 0, int difficulty = 1, int mode = 1, string sql = null, int seed = 1)
+	static player_contr Started(int type = 0, int difficulty = 1, int mode = 1, string sql = null, params object[] values)
 	{
-		World.Fresh(seed);
-		if (sql != null) World.Sql(sql);
+		World.Fresh();
+		if (sql != null) World.Sql(sql, values);
 		player_contr player = Level.Build(type, difficulty, mode);
 		Host.Step();
 		return player;
@@ -20,7 +20,7 @@ public class RoundTests
 	[Fact]
 	public void Job28_keys_run_and_turn_swing_the_weapon_pause_and_quick_select_the_next_weapon()
 	{
-		player_contr player = Started(sql: "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (1, 'weapon', 500), (1, 'helmet', 500), (3, 'weapon', 500)");
+		player_contr player = Started(0, 1, 1, "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @3), (@0, @2, @3), (@4, @1, @3)", 1, "weapon", "helmet", 500, 3);
 		Animator animator = player.GetComponent<Animator>();
 		GameObject.Find("Main Camera").transform.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Hold(KeyCode.UpArrow);
@@ -80,7 +80,7 @@ public class RoundTests
 		Host.Run(0.3f);
 		Assert.True(player.Finished);
 
-		player = Started(3, 1, 1, "UPDATE user_data SET skill_5=2");
+		player = Started(3, 1, 1, "UPDATE user_data SET skill_5=@0", 2);
 		typeof(player_contr).GetField("People_num", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(player, 1);
 		Host.Run(0.3f);
 		Assert.Equal("1", World.Text("CANVAS_GAME/GUI_Timer/num"));
@@ -106,8 +106,8 @@ public class RoundTests
 	[Fact]
 	public void Job30_the_round_end_shows_the_stats_records_progress_rewards_and_saves()
 	{
-		player_contr player = Started(1, 3, 1, "UPDATE user_data SET level=2, balance=5");
-		World.Sql("UPDATE levels_data SET last_level=7", "data");
+		player_contr player = Started(1, 3, 1, "UPDATE user_data SET level=@0, balance=@1", 2, 5);
+		World.In("data", "UPDATE levels_data SET last_level=@0", 7);
 		LevelData.CampaignLevel = 8;
 		int respect;
 		SteamUserStats.GetStat("playerRespectPoints", out respect);
@@ -128,7 +128,7 @@ public class RoundTests
 		Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), GameObject.Find("CANVAS_GAME/Start_message/statistics/all_stats/param2").GetComponent<Text>().color);
 		Host.Step();
 		Assert.Equal("34" + points, World.Text("CANVAS_GAME/Start_message/statistics/all_stats/total"));
-		Assert.Equal(8, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.Equal(8L, World.In("data", "SELECT last_level FROM levels_data"));
 		Assert.Equal("100", World.Text("CANVAS_GAME/Start_message/reward/money/num"));
 		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward/cub_1"));
 		Host.Run(1f);
@@ -140,22 +140,22 @@ public class RoundTests
 		Assert.Empty(Host.Errors);
 
 		player = Started(1, 1, 1);
-		World.Sql("UPDATE levels_data SET last_level=9", "data");
+		World.In("data", "UPDATE levels_data SET last_level=@0", 9);
 		LevelData.CampaignLevel = 10;
 		player.Finished = true;
 		Host.Run(2.5f);
-		Assert.Equal(10, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.Equal(10L, World.In("data", "SELECT last_level FROM levels_data"));
 		Assert.True(GameObject.Find("CANVAS_GAME/Start_message/reward/cub_1"));
 		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward/money"));
 
 		player = Started(1, 1, 1);
-		World.Sql("UPDATE levels_data SET last_level=9", "data");
+		World.In("data", "UPDATE levels_data SET last_level=@0", 9);
 		LevelData.CampaignLevel = 3;
 		player.personal_params[12] = 40;
 		player.personal_params[1] = 0;
 		Host.Run(4f);
 		Assert.Equal(LanguageSelector.DisplayTranslatedText(94), World.Text("CANVAS_GAME/Start_message/Text"));
-		Assert.Equal(9, World.Int("SELECT last_level FROM levels_data", "data"));
+		Assert.Equal(9L, World.In("data", "SELECT last_level FROM levels_data"));
 		Assert.Equal(40, World.Int("SELECT balance FROM user_data"));
 		Assert.False(GameObject.Find("CANVAS_GAME/Start_message/reward"));
 	}
@@ -164,7 +164,7 @@ public class RoundTests
 	public void Job31_the_pause_menu_stops_time_swaps_canvases_opens_windows_resumes_and_leaves()
 	{
 		World.Fresh();
-		World.Sql("INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (2, 'weapon', 600)");
+		World.Sql("INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @2)", 2, "weapon", 600);
 		Host.RegisterScene(2, () => Level.Build(0, 1, 1));
 		int menus = 0;
 		Host.RegisterScene(1, () => menus++);
@@ -207,7 +207,7 @@ public class RoundTests
 	[Fact]
 	public void Job32_the_in_game_inventory_lists_marks_equips_and_takes_off_with_slots_and_gauges()
 	{
-		player_contr player = Started(sql: "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (2, 'weapon', 600), (3, 'shield', 200)");
+		player_contr player = Started(0, 1, 1, "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @2), (@3, @4, @5)", 2, "weapon", 600, 3, "shield", 200);
 		player.personal_params[7] = 2;
 		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU.SetActive(true);
 		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<inventory_GLOBAL_script>().glob_invent(2);
@@ -247,7 +247,7 @@ public class RoundTests
 	[Fact]
 	public void Job33_skill_points_are_staged_capped_committed_or_dropped_and_unlock_the_next_nodes()
 	{
-		player_contr player = Started(sql: "UPDATE user_data SET skill_points=3, skill_1=4");
+		player_contr player = Started(0, 1, 1, "UPDATE user_data SET skill_points=@0, skill_1=@1", 3, 4);
 		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU.SetActive(true);
 		GUI_skill_element[] skills = Enumerable.Range(1, 11).Select(i => GameObject.Find("CANVAS_MENU/window_skills/tree/skill_" + i).GetComponent<GUI_skill_element>()).ToArray();
 		Button save = GameObject.Find("CANVAS_MENU/window_skills/save").GetComponent<Button>();

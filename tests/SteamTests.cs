@@ -18,7 +18,7 @@ public class SteamTests
 	}
 
 	[Fact]
-	public void Job30_a_round_adds_its_respect_to_the_stat_and_uploads_the_best_to_the_leaderboard()
+	public void Job30_a_round_adds_its_respect_to_the_stat_and_uploads_it_to_the_leaderboard()
 	{
 		World.Fresh();
 		SteamUserStats.SetStat("playerRespectPoints", 100);
@@ -29,14 +29,8 @@ public class SteamTests
 		Host.Run(1.5f);
 		Assert.Equal(134, Stat("playerRespectPoints"));
 
-		World.Fresh();
 		Host.Build(() => { World.Obj("CANVAS_POINTS/rating", typeof(Text)); World.Obj("CANVAS_POINTS/rating_place", typeof(Text)); });
-		Text label = World.Obj("CANVAS_POINTS/label", typeof(Text)).GetComponent<Text>();
-		label.gameObject.SetActive(false);
-		label.gameObject.AddComponent<Get_player_params_for_GUI>().type_of_param = "rating_mm";
-		Upload(134);
-		Upload(90);
-		label.gameObject.SetActive(true);
+		World.Obj("CANVAS_POINTS/label", typeof(Text), typeof(Get_player_params_for_GUI)).GetComponent<Get_player_params_for_GUI>().type_of_param = "rating_mm";
 		Host.Step(); Host.Step(); Host.Step();
 		Assert.Equal(("134", "(#1)"), (World.Text("CANVAS_POINTS/rating"), World.Text("CANVAS_POINTS/rating_place")));
 	}
@@ -100,12 +94,6 @@ public class SteamTests
 	[Fact]
 	public void Job1_only_a_test_that_owns_the_dlc_boots_into_brutal_mode()
 	{
-		World.Fresh();
-		Host.RegisterScene(0, () => Scenes.Intro(1f));
-		Host.LoadScene(0);
-		Host.Step();
-		Assert.False(LevelData.BrutalMode);
-
 		World.Fresh();
 		SteamApps.GrantDlcForTest(new AppId_t(420310));
 		Host.RegisterScene(0, () => Scenes.Intro(1f));

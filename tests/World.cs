@@ -25,6 +25,7 @@ static class World
 	public static string Fresh(int seed = 1)
 	{
 		Host.Reset();
+		InputControl.getKeysList().Clear();
 		Steamworks.SteamAPI.Restart();
 		UnityEngine.Random.InitState(seed);
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
@@ -62,13 +63,21 @@ static class World
 
 	public static string Text(string path) { return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text; }
 
-	public static object Sql(string sql, string db = "main")
+	public static object Sql(string sql, params object[] values) { return In("main", sql, values); }
+
+	/// <summary>Runs SQL on main.sqlite or data.sqlite with the values bound as @0, @1, ...</summary>
+	public static object In(string db, string sql, params object[] values)
 	{
 		using (IDbConnection c = new SqliteConnection("URI=file:" + Application.dataPath + "/StreamingAssets/" + db + ".sqlite"))
 		{
 			c.Open();
-			using (IDbCommand cmd = c.CreateCommand()) { cmd.CommandText = sql; return cmd.ExecuteScalar(); }
+			using (IDbCommand cmd = c.CreateCommand())
+			{
+				cmd.CommandText = sql;
+				for (int i = 0; i < values.Length; i++) { IDbDataParameter p = cmd.CreateParameter(); p.ParameterName = "@" + i; p.Value = values[i]; cmd.Parameters.Add(p); }
+				return cmd.ExecuteScalar();
+			}
 		}
 	}
-	public static long Int(string sql, string db = "main") { return Convert.ToInt64(Sql(sql, db)); }
+	public static long Int(string sql, params object[] values) { return Convert.ToInt64(Sql(sql, values)); }
 }
