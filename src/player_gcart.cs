@@ -15,7 +15,7 @@ public class player_gcart : MonoBehaviour {
 	public MovieTexture[] videos;
 
 	public void add_new_message (string message) {
-		messages.text = message;
+		messages.text += message + "\n";
 	}
 
 	void play (AudioClip clip) {

@@ -63,7 +63,7 @@ public class VenueTests
 		Assert.False(GameObject.Find("CANVAS/Window"));
 		Assert.False(player.pause);
 		Assert.Equal((20, 100, 12, 0), (player.money, player.drunk, player.happy, player.sexual));
-		Assert.Equal("Выпиваете несколько стопок -$80", player.messages.text);
+		Assert.Equal("Выпиваете несколько стопок -$80\n", player.messages.text);
 		Assert.Equal("win", player.GetComponent<AudioSource>().clip.name);
 
 		for (int seed = 0; ; seed++)
@@ -76,7 +76,7 @@ public class VenueTests
 			int n = (player.money - 80 - 150) / 75;
 			Assert.Equal(80 + 150 + 75 * n, player.money);
 			Assert.InRange(n, 0, 5);
-			Assert.Equal("Вы выиграли +$" + (150 + 75 * n), player.messages.text);
+			Assert.Equal("Вы решили поиграть в покер -$20\nВы выиграли +$" + (150 + 75 * n) + "\n", player.messages.text);
 			break;
 		}
 

@@ -17,8 +17,7 @@ public abstract class CustomInput
 public class KeyboardInput : CustomInput
 {
 	public readonly KeyCode key;
-	public readonly KeyModifier modifiers;
-	public KeyboardInput(KeyCode key, KeyModifier modifiers = KeyModifier.NoModifier) { this.key = key; this.modifiers = modifiers; }
+	public KeyboardInput(KeyCode key) { this.key = key; }
 	public override bool isPressed(bool exactKeyModifiers) { return Input.GetKey(key); }
 	public override bool isPressedDown(bool exactKeyModifiers) { return Input.GetKeyDown(key); }
 	public override string ToString() { return key.ToString(); }
@@ -27,9 +26,7 @@ public class KeyboardInput : CustomInput
 public class JoystickInput : CustomInput
 {
 	public readonly JoystickButton button;
-	public readonly Joystick target;
-	public readonly KeyModifier modifiers;
-	public JoystickInput(JoystickButton button, Joystick target, KeyModifier modifiers) { this.button = button; this.target = target; this.modifiers = modifiers; }
+	public JoystickInput(JoystickButton button, Joystick target, KeyModifier modifiers) { this.button = button; }
 	KeyCode Key { get { return KeyCode.JoystickButton0 + ((int)button - 1); } }
 	public override bool isPressed(bool exactKeyModifiers) { return Input.GetKey(Key); }
 	public override bool isPressedDown(bool exactKeyModifiers) { return Input.GetKeyDown(Key); }

@@ -1,6 +1,6 @@
 // A stand-in for Photon (PUN): its game server can't be had here, so this is a plain single-client
-// network where the local player is 1, every view it makes is its own, and RPCs to All reach this
-// client only.
+// network where the local player is 1, every view it makes is its own, and RPCs to All or AllBuffered
+// reach this client only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace Photon
 	}
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, AllBuffered }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -26,13 +26,10 @@ public class PhotonView : Photon.MonoBehaviour
 	public int ownerId;
 	public bool isMine { get { return ownerId == 0 || ownerId == PhotonNetwork.LocalPlayerId; } }
 
-	public static PhotonView Get(Component component) { return component.GetComponent<PhotonView>(); }
 	public static PhotonView Get(GameObject gameObj) { return gameObj.GetComponent<PhotonView>(); }
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		if (target != PhotonTargets.All && target != PhotonTargets.AllBuffered && target != PhotonTargets.AllViaServer && target != PhotonTargets.AllBufferedViaServer
-			&& target != PhotonTargets.MasterClient) return;
 		foreach (UnityEngine.MonoBehaviour mb in GetComponents<UnityEngine.MonoBehaviour>())
 		{
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

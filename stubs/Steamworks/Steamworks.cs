@@ -18,7 +18,6 @@ namespace Steamworks
 	public struct LeaderboardFindResult_t
 	{
 		public SteamLeaderboard_t m_hSteamLeaderboard;
-		public byte m_bLeaderboardFound;
 	}
 	public struct LeaderboardScoresDownloaded_t
 	{
@@ -33,8 +32,8 @@ namespace Steamworks
 		public int m_nScore;
 	}
 
-	public enum ELeaderboardDataRequest { k_ELeaderboardDataRequestGlobal = 0, k_ELeaderboardDataRequestGlobalAroundUser = 1, k_ELeaderboardDataRequestFriends = 2, k_ELeaderboardDataRequestUsers = 3 }
-	public enum ELeaderboardUploadScoreMethod { k_ELeaderboardUploadScoreMethodNone = 0, k_ELeaderboardUploadScoreMethodKeepBest = 1, k_ELeaderboardUploadScoreMethodForceUpdate = 2 }
+	public enum ELeaderboardDataRequest { k_ELeaderboardDataRequestGlobal = 0, k_ELeaderboardDataRequestGlobalAroundUser = 1 }
+	public enum ELeaderboardUploadScoreMethod { k_ELeaderboardUploadScoreMethodKeepBest = 1 }
 
 	public static class SteamAPI
 	{
@@ -109,7 +108,7 @@ namespace Steamworks
 		{
 			if (!boardNames.Contains(name)) { boardNames.Add(name); scores[(ulong)boardNames.Count] = new Dictionary<ulong, int>(); }
 			ulong id = (ulong)(boardNames.IndexOf(name) + 1);
-			return SteamAPI.Answer(new LeaderboardFindResult_t { m_hSteamLeaderboard = new SteamLeaderboard_t(id), m_bLeaderboardFound = 1 });
+			return SteamAPI.Answer(new LeaderboardFindResult_t { m_hSteamLeaderboard = new SteamLeaderboard_t(id) });
 		}
 
 		public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t board, ELeaderboardUploadScoreMethod method, int score, int[] details, int cDetails)

@@ -114,7 +114,6 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += dt;
@@ -133,7 +132,6 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 
-			foreach (MonoBehaviour mb in live) if (mb.started && Alive(mb)) Call(mb, "LateUpdate", null);
 			foreach (MonoBehaviour mb in live) if (mb.started && Alive(mb)) Call(mb, "OnGUI", null);
 			EndOfFrame();
 		}
@@ -244,7 +242,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly && !engine) continue;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engine && !f.IsPublic) continue;
 					object v = f.GetValue(from);
 					if (!engine && v != null && !Serializable(f.FieldType)) continue;
 					f.SetValue(to, Remap(v, map));
@@ -335,7 +333,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
-		public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup;
+		public static float deltaTime, time, realtimeSinceStartup;
 		public static int frameCount;
 	}
 
