@@ -597,9 +597,8 @@ public class enemy_contr : MonoBehaviour {
 				} else {
 				
 					PhotonView photonView = PhotonView.Get(player);
-					// AllBuffered keeps the call in the room buffer, so players joining later also
-					// replay it.
-					photonView.RPC("Your_Damage", PhotonTargets.AllBuffered, Hit);
+					// Not buffered: a player joining later must not take strikes that already landed.
+					photonView.RPC("Your_Damage", PhotonTargets.All, Hit);
 				
 				}
 				

@@ -57,9 +57,9 @@ public class intro : MonoBehaviour {
 						opacity = opacity + 0.02f;
 						yield return new WaitForSeconds(0.005f);
 
-								// After the first few steps, Logo's Animator is enabled and Play()
-								// restarts the sound on every step after that.
-								if (opacity > 0.1f) {
+								// After the first few steps, Logo's Animator is enabled and its
+								// sound starts, once.
+								if (opacity > 0.1f && !GameObject.Find("Canvas/Logo").GetComponent<Animator>().enabled) {
 								GameObject.Find("Canvas/Logo").GetComponent<Animator>().enabled = true;
 								GameObject.Find("Canvas/Logo").GetComponent<AudioSource>().Play();
 				}

@@ -116,15 +116,14 @@ public class inventory_btn_click : MonoBehaviour
 		
 		parametrs = info.Split(new char[]{'*' }); 
 
-		unic_id = int.Parse( parametrs[0] );
-		// Field 3 is the condition. Unlike show_item_popup_info, this method needs at least four
-		// fields, or the index throws.
-		item_id = int.Parse( parametrs[2] );	//id предмета, оригинал
-		sostoanie = int.Parse( parametrs[3] );
-
-		// This check comes after the parsing above, so an empty info string has already thrown
-		// before it is reached.
+		// An empty info string (an empty slot) is left before the fields are parsed.
 		if (info != "") {
+			unic_id = int.Parse( parametrs[0] );
+			// Field 3 is the condition. Unlike show_item_popup_info, this method needs at least four
+			// fields, or the index throws.
+			item_id = int.Parse( parametrs[2] );	//id предмета, оригинал
+			sostoanie = int.Parse( parametrs[3] );
+
 			GameObject instantiateObjInstance;
 			if (parametrs [1] == "w") {
 				// Every object tagged for this slot is destroyed before anything else, whether the

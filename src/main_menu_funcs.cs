@@ -500,8 +500,9 @@ public class main_menu_funcs : MonoBehaviour
 		AudioSource[] ALL_snd = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 		foreach (AudioSource ALL_snds in ALL_snd)
 		{
-			// Sources are grouped by the name of their mixer. A stored volume of 0 to 100 maps to
-			// 0 to 1, so 75 becomes 0.75.
+			// Sources are grouped by the name of their mixer; one with no mixer group is left alone.
+			// A stored volume of 0 to 100 maps to 0 to 1, so 75 becomes 0.75.
+			if (ALL_snds.outputAudioMixerGroup == null) continue;
 			if (ALL_snds.outputAudioMixerGroup.audioMixer.name.ToString()== "sound_sfx")
 			{
 				float ac  = ALL_snds.volume;

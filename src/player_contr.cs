@@ -174,12 +174,6 @@ public class player_contr : Photon.MonoBehaviour
         // difficulty 2 gives 200 s.
         personal_params[10] = 120 + (LevelData.LevelDifficulty * 40);  //таймер время смерти противников
 
-        //ставим достижение о максимальном уровне
-        if (personal_params[8] == 55)
-        {
-            SteamUserStats.SetAchievement("KING_ACH_1"); SteamUserStats.StoreStats();
-        }
-
         // A previous scene may have left time paused or slowed, so normal speed is restored first.
         Time.timeScale = 1f;  //викл/выкл паузу
 
@@ -205,9 +199,14 @@ public class player_contr : Photon.MonoBehaviour
             if (rigidbody != GetComponent<Rigidbody>()) {
                 rigidbody.isKinematic = true;}}
 
-        // Loading must come before update_player_level, which reads level and experience from
-        // personal_params.
+        // Loading must come before the max-level achievement and update_player_level, which read
+        // level and experience from personal_params.
         load_data_from_SQL();
+        //ставим достижение о максимальном уровне
+        if (personal_params[8] == 55)
+        {
+            SteamUserStats.SetAchievement("KING_ACH_1"); SteamUserStats.StoreStats();
+        }
         update_player_level();
 
         // Started by name so it can be found by the same string later. It restarts itself every
@@ -546,7 +545,7 @@ public class player_contr : Photon.MonoBehaviour
 
     /// <summary>
     /// Used only online. After 4 s the fighter is revived with full health and an empty inventory,
-    /// so nothing carries over.
+    /// so nothing carries over, not even the equipped slots.
     /// </summary>
     IEnumerator Respawn_Me()
     {
@@ -566,10 +565,15 @@ public class player_contr : Photon.MonoBehaviour
         act_weapon_id = 0;
         act_helmet_id = 0;
         act_shield_id = 0;
+        personal_params[5] = 0; personal_params[6] = 0; personal_params[7] = 0;
         Dead = false;
         GetComponent<Animator>().enabled = true;
         GetComponent<Collider>().enabled = true;
         GetComponent<Rigidbody>().isKinematic = false;
+        // The limbs go back under the Animator, as at the start.
+        foreach (Rigidbody rigidbody in GetComponentsInChildren<Rigidbody>()) {
+            if (rigidbody != GetComponent<Rigidbody>()) {
+                rigidbody.isKinematic = true;}}
         personal_params[1] = personal_params[0];
     }
 
@@ -1980,7 +1984,8 @@ public class player_contr : Photon.MonoBehaviour
 
             if (personal_params[1] <= 0)
             {
-                // Bleeding is checked before Dead is set so the blood pool spawns once.
+                // Bleeding and the respawn are checked before Dead is set so each starts once.
+                bool just_died = !Dead;
                 if (!Dead) { bleed_to_death(); }  //вытекание крови, если включено
 
                 Dead = true;
@@ -1995,7 +2000,7 @@ public class player_contr : Photon.MonoBehaviour
                 // destroyed, because the death is final.
                 if (GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled)
                 {
-                    StartCoroutine("Respawn_Me");
+                    if (just_died) { StartCoroutine("Respawn_Me"); }
                     GetComponent<Animator>().enabled = false;
                     GetComponent<Collider>().enabled = false;
                     GetComponent<Rigidbody>().isKinematic = true;

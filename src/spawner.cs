@@ -236,13 +236,15 @@ public class spawner : Photon.MonoBehaviour {
                     i++;
                 }
             }
-            // Picks only among the filled slots 0 to i-1.
-            int rand_sp = Random.Range(0, i);
+            // Picks only among the filled slots 0 to i-1; with none, this cycle spawns nothing.
+            if (i > 0) {
+                int rand_sp = Random.Range(0, i);
 
-            spawn_point = all_sp_points_in_4_units[rand_sp].transform.parent.transform.position;
-            spawn_point = new Vector3(spawn_point.x, spawn_point.y, spawn_point.z - 1.885f);
-            model_clone = Instantiate(models[rand_model], spawn_point, transform.rotation) as GameObject;
-            model_clone.GetComponent<enemy_contr>().enabled = true;
+                spawn_point = all_sp_points_in_4_units[rand_sp].transform.parent.transform.position;
+                spawn_point = new Vector3(spawn_point.x, spawn_point.y, spawn_point.z - 1.885f);
+                model_clone = Instantiate(models[rand_model], spawn_point, transform.rotation) as GameObject;
+                model_clone.GetComponent<enemy_contr>().enabled = true;
+            }
         }
         StartCoroutine("spawn_model");
     }

@@ -35,6 +35,18 @@ public class FightTests
 		Assert.Equal(3, Enemies().Length);
 		Assert.DoesNotContain(Enemies(), e => Vector3.Distance(e.transform.position, p) < 3.8f);
 
+		World.Fresh();
+		player = Level.Build(1, 1, 1);
+		Host.Step();
+		for (int i = 2; i < 6; i++) Object.Destroy(GameObject.Find("BUILDING/cell_" + i));
+		player.transform.position = new Vector3(1.9f, 0.05f, 0);
+		Host.Run(4f);
+		Assert.Empty(Enemies());
+		player.transform.position = new Vector3(9f, 0.05f, 0);
+		Host.Run(3.1f);
+		Assert.Single(Enemies());
+		Assert.Empty(Host.Errors);
+
 		for (int difficulty = 1; difficulty <= 4; difficulty++)
 		{
 			World.Fresh(difficulty);

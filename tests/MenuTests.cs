@@ -137,12 +137,14 @@ public class BootAndMenuTests
 	{
 		Menu();
 		GraphicSettings.Save(1, 2, 3, 1, 1, 75, 40, 90, 0);
+		World.Add<AudioSource>("no mixer");
 		AudioSource voice = Scenes.Make("voice", null, typeof(AudioSource)).GetComponent<AudioSource>();
 		voice.outputAudioMixerGroup.audioMixer = new AudioMixer { name = "sound_voice" };
 		Host.Step();
 		Assert.Equal(0.75f, GameObject.Find("Main Camera").GetComponent<AudioSource>().volume, 3);
 		Assert.Equal(0.4f, GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<AudioSource>().volume, 3);
 		Assert.Equal(0.9f, voice.volume, 3);
+		Assert.Empty(Host.Errors);
 
 		World.Fresh();
 		World.Add<GLOBAL_load_hit_audio>("_GLOBAL_SCRIPTS");
