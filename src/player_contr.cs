@@ -910,8 +910,8 @@ public class player_contr : Photon.MonoBehaviour
                 }
 
                 // Offline, the enemy script is called directly. Online, an RPC goes to all
-                // clients, with the health change buffered so late joiners replay it, while the
-                // pop-up number is not buffered.
+                // clients, unbuffered, so a later joiner takes the enemy's health from its
+                // serialized state and not from hits that already landed.
                 if (!GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled)
                 {enemy.GetComponent<enemy_contr>().Damage_To_Me(dmg, critical_hit);
                     enemy.GetComponent<enemy_contr>().Damage_To_Me_Show(dmg, critical_hit);
@@ -919,7 +919,7 @@ public class player_contr : Photon.MonoBehaviour
                 else{
                     PhotonView p_view = PhotonView.Get(enemy);
 
-                    p_view.RPC("Damage_To_Me", PhotonTargets.AllBuffered, dmg, critical_hit);
+                    p_view.RPC("Damage_To_Me", PhotonTargets.All, dmg, critical_hit);
                     p_view.RPC("Damage_To_Me_Show", PhotonTargets.All, dmg, critical_hit);
                 }
             }

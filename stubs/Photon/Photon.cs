@@ -1,6 +1,6 @@
 // A stand-in for Photon (PUN): its game server can't be had here, so this is a plain single-client
-// network where the local player is 1, every view it makes is its own, and RPCs to All or AllBuffered
-// reach this client only.
+// network where the local player is 1, every view it makes is its own, and RPCs to All reach this
+// client only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace Photon
 	}
 }
 
-public enum PhotonTargets { All, AllBuffered }
+public enum PhotonTargets { All }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
