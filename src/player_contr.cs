@@ -566,6 +566,7 @@ public class player_contr : Photon.MonoBehaviour
         act_helmet_id = 0;
         act_shield_id = 0;
         personal_params[5] = 0; personal_params[6] = 0; personal_params[7] = 0;
+        Time.timeScale = 1f;
         Dead = false;
         GetComponent<Animator>().enabled = true;
         GetComponent<Collider>().enabled = true;
@@ -1989,7 +1990,7 @@ public class player_contr : Photon.MonoBehaviour
                 if (!Dead) { bleed_to_death(); }  //вытекание крови, если включено
 
                 Dead = true;
-                // Death slows time to half speed. Respawn_Me does not restore it.
+                // Death slows time to half speed; an online Respawn_Me restores it.
                 Time.timeScale = 0.5f;
 
                 act_weapon_id = 0;

@@ -102,6 +102,7 @@ public class OnlineTests
 		Assert.Equal(player.personal_params[0], player.personal_params[1]);
 		Assert.True(player.GetComponent<Collider>().enabled);
 		Assert.False(player.GetComponent<Animator>().GetBool("weapon"));
+		Assert.Equal(1f, Time.timeScale);
 		Assert.True(player.transform.Find("mixamorig:Hips").GetComponent<Rigidbody>().isKinematic);
 		player.Inventory.Add("h*1*500*2");
 		Host.Run(8f);
