@@ -20,7 +20,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job22_the_level_starts_its_mission_places_the_player_and_caps_the_spawn_loop()
+	public void the_level_starts_its_mission_places_the_player_and_caps_the_spawn_loop()
 	{
 		World.Fresh(3);
 		player_contr player = Level.Build(1, 1, 1);
@@ -79,7 +79,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job23_the_fighter_loads_its_save_sets_health_by_skill_and_fills_the_experience_bar()
+	public void the_fighter_loads_its_save_sets_health_by_skill_and_fills_the_experience_bar()
 	{
 		World.Fresh();
 		World.Sql("UPDATE user_data SET level=@0, points=@1, skill_points=@2, skill_2=@3, skill_5=@4, balance=@5; INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@6, @7, @8), (@9, @10, @11)", 3, 2000, 2, 3, 1, 77, 2, "weapon", 500, 1, "helmet", 900);
@@ -97,7 +97,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job24_a_hit_lowers_nearby_enemies_health_by_skills_weapon_and_crits_and_kills_give_experience()
+	public void a_hit_lowers_nearby_enemies_health_by_skills_weapon_and_crits_and_kills_give_experience()
 	{
 		World.Fresh(5);
 		player_contr player = Level.Build(0, 1, 1);
@@ -138,7 +138,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job24_repeated_right_swings_lose_a_point_each_and_a_second_kill_within_a_second_is_a_series()
+	public void repeated_right_swings_lose_a_point_each_and_a_second_kill_within_a_second_is_a_series()
 	{
 		World.Fresh(8);
 		player_contr player = Level.Build(0, 1, 1);
@@ -162,7 +162,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job25_armour_absorbs_and_wears_breaks_at_zero_never_takes_below_one_and_a_block_takes_nothing()
+	public void armour_absorbs_and_wears_breaks_at_zero_never_takes_below_one_and_a_block_takes_nothing()
 	{
 		World.Fresh(2);
 		player_contr player = Level.Build(0, 1, 1);
@@ -190,7 +190,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job26_enemies_take_gear_and_health_by_difficulty_and_die_once_leaving_loot_and_going_after_the_fade()
+	public void enemies_take_gear_and_health_by_difficulty_and_die_once_leaving_loot_and_going_after_the_fade()
 	{
 		for (int difficulty = 1; difficulty <= 4; difficulty++)
 		{
@@ -228,7 +228,7 @@ public class FightTests
 	}
 
 	[Fact]
-	public void Job27_pickups_touched_by_the_player_fill_the_inventory_pay_or_heal_and_go()
+	public void pickups_touched_by_the_player_fill_the_inventory_pay_or_heal_and_go()
 	{
 		World.Fresh(6);
 		player_contr player = Level.Build(0, 1, 1);

@@ -14,7 +14,7 @@ public class FiguresLookKeysTests
 	}
 
 	[Fact]
-	public void Job12_labels_show_the_database_figures_and_follow_the_live_player()
+	public void labels_show_the_database_figures_and_follow_the_live_player()
 	{
 		World.Fresh();
 		World.Sql("UPDATE user_data SET balance=@0, points=@1, level=@2", 250, -5, 7);
@@ -44,7 +44,7 @@ public class FiguresLookKeysTests
 	}
 
 	[Fact]
-	public void Job13_look_options_unlock_by_level_and_the_choice_is_saved_and_applied()
+	public void look_options_unlock_by_level_and_the_choice_is_saved_and_applied()
 	{
 		World.Fresh();
 		World.Sql("UPDATE user_data SET level=@0", 4);
@@ -90,7 +90,7 @@ public class FiguresLookKeysTests
 	}
 
 	[Fact]
-	public void Job14_the_next_key_held_is_bound_saved_and_shown()
+	public void the_next_key_held_is_bound_saved_and_shown()
 	{
 		World.Fresh();
 		InputControl.setKey("Up", KeyCode.UpArrow, null, null);

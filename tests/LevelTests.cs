@@ -12,7 +12,7 @@ public class LevelBuildTests
 	}
 
 	[Fact]
-	public void Job21_rooms_and_items_are_built_from_the_level_strings()
+	public void rooms_and_items_are_built_from_the_level_strings()
 	{
 		World.Fresh();
 		LevelData.LevelBuildingData = "1*1*1*0*0*0*0*2*1/0*0*0*0*0*0*0*0*0/";

@@ -17,7 +17,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job1_boot_copies_the_databases_applies_settings_skips_the_video_and_loads_the_menu()
+	public void boot_copies_the_databases_applies_settings_skips_the_video_and_loads_the_menu()
 	{
 		string dir = World.Fresh();
 		File.Delete(dir + "/StreamingAssets/main.sqlite");
@@ -49,7 +49,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job2_windows_open_alone_close_all_click_sounds_and_saved_keys_override_defaults()
+	public void windows_open_alone_close_all_click_sounds_and_saved_keys_override_defaults()
 	{
 		Menu();
 		InputControl.setKey("Kick", KeyCode.K, null, null);
@@ -81,7 +81,7 @@ public class BootAndMenuTests
 	[InlineData(7, 2)]
 	[InlineData(8, 2)]
 	[InlineData(10, 2)]
-	public void Job3_modes_slide_the_cover_in_show_the_loading_icon_and_load_their_scene(int window, int scene)
+	public void modes_slide_the_cover_in_show_the_loading_icon_and_load_their_scene(int window, int scene)
 	{
 		main_menu_funcs menu = Menu();
 		LevelData.LevelType = 3; LevelData.LevelDifficulty = 4;
@@ -100,7 +100,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job3_quit_leaves_the_game_after_the_cover()
+	public void quit_leaves_the_game_after_the_cover()
 	{
 		main_menu_funcs menu = Menu();
 		menu.open_window(9);
@@ -111,7 +111,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job4_settings_are_saved_applied_and_the_scene_reloaded()
+	public void settings_are_saved_applied_and_the_scene_reloaded()
 	{
 		Menu();
 		GameObject.Find("Main Camera").GetComponent<BloomAndLensFlares>().enabled = true;
@@ -133,7 +133,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job5_sources_take_their_mixers_volume()
+	public void sources_take_their_mixers_volume()
 	{
 		Menu();
 		GraphicSettings.Save(1, 2, 3, 1, 1, 75, 40, 90, 0);
@@ -158,7 +158,7 @@ public class BootAndMenuTests
 	}
 
 	[Fact]
-	public void Job6_a_language_selector_writes_its_entry_in_the_chosen_language()
+	public void a_language_selector_writes_its_entry_in_the_chosen_language()
 	{
 		World.Fresh();
 		GameObject label = World.Obj("label", typeof(Text));

@@ -22,7 +22,7 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void Job34_joining_the_arena_makes_the_own_fighter_from_the_prefab()
+	public void joining_the_arena_makes_the_own_fighter_from_the_prefab()
 	{
 		World.Fresh();
 		Level.Build(0, 1, 1, online: true);
@@ -36,7 +36,7 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void Job34_hits_and_strikes_travel_as_rpcs_and_land_here()
+	public void hits_and_strikes_travel_as_rpcs_and_land_here()
 	{
 		player_contr player = Online();
 		Vector3 hit = player.transform.Find("Hit").position;
@@ -56,7 +56,7 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void Job34_fighters_and_enemies_serialize_and_remote_copies_mirror_the_gear()
+	public void fighters_and_enemies_serialize_and_remote_copies_mirror_the_gear()
 	{
 		player_contr player = Online();
 		player.act_weapon_id = 2; player.act_helmet_id = 99; player.act_shield_id = 1; player.personal_params[1] = 150;
@@ -83,7 +83,7 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void Job34_online_death_keeps_the_body_and_respawns_empty_handed_at_full_health()
+	public void online_death_keeps_the_body_and_respawns_empty_handed_at_full_health()
 	{
 		player_contr player = Online();
 		player.Inventory.Add("w*1*500*1");

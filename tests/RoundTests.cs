@@ -18,7 +18,7 @@ public class RoundTests
 	static void Press(KeyCode key) { Host.Hold(key); Host.Step(); Host.Release(key); }
 
 	[Fact]
-	public void Job28_keys_run_and_turn_swing_the_weapon_pause_and_quick_select_the_next_weapon()
+	public void keys_run_and_turn_swing_the_weapon_pause_and_quick_select_the_next_weapon()
 	{
 		player_contr player = Started(0, 1, 1, "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @3), (@0, @2, @3), (@4, @1, @3)", 1, "weapon", "helmet", 500, 3);
 		Animator animator = player.GetComponent<Animator>();
@@ -58,7 +58,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job29_the_counters_finish_the_round_and_health_comes_back_over_time()
+	public void the_counters_finish_the_round_and_health_comes_back_over_time()
 	{
 		player_contr player = Started(1);
 		Host.Run(0.5f);
@@ -104,7 +104,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job30_the_round_end_shows_the_stats_records_progress_rewards_and_saves()
+	public void the_round_end_shows_the_stats_records_progress_rewards_and_saves()
 	{
 		player_contr player = Started(1, 3, 1, "UPDATE user_data SET level=@0, balance=@1", 2, 5);
 		World.In("data", "UPDATE levels_data SET last_level=@0", 7);
@@ -161,7 +161,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job31_the_pause_menu_stops_time_swaps_canvases_opens_windows_resumes_and_leaves()
+	public void the_pause_menu_stops_time_swaps_canvases_opens_windows_resumes_and_leaves()
 	{
 		World.Fresh();
 		World.Sql("INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @2)", 2, "weapon", 600);
@@ -205,7 +205,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job32_the_in_game_inventory_lists_marks_equips_and_takes_off_with_slots_and_gauges()
+	public void the_in_game_inventory_lists_marks_equips_and_takes_off_with_slots_and_gauges()
 	{
 		player_contr player = Started(0, 1, 1, "INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @2), (@3, @4, @5)", 2, "weapon", 600, 3, "shield", 200);
 		player.personal_params[7] = 2;
@@ -245,7 +245,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job33_skill_points_are_staged_capped_committed_or_dropped_and_unlock_the_next_nodes()
+	public void skill_points_are_staged_capped_committed_or_dropped_and_unlock_the_next_nodes()
 	{
 		player_contr player = Started(0, 1, 1, "UPDATE user_data SET skill_points=@0, skill_1=@1", 3, 4);
 		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU.SetActive(true);
@@ -283,7 +283,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void Job4_settings_saved_from_the_pause_menu_are_stored_and_applied_the_same_way()
+	public void settings_saved_from_the_pause_menu_are_stored_and_applied_the_same_way()
 	{
 		player_contr player = Started();
 		GameObject menu = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().CANV_MENU;

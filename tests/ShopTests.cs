@@ -20,7 +20,7 @@ public class ShopTests
 	static bool Locked(Transform card) { return card.Find("closed/lvl").GetComponent<CanvasRenderer>().GetAlpha() == 1; }
 
 	[Fact]
-	public void Job7_cards_show_price_param_level_lock_and_affordability()
+	public void cards_show_price_param_level_lock_and_affordability()
 	{
 		main_menu_funcs menu = Shop("UPDATE user_data SET level=@0, balance=@1", 5, 100);
 		menu.choose_inv_mode(1);
@@ -51,7 +51,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job8_buying_lowers_the_balance_adds_a_row_and_reloads_the_screens()
+	public void buying_lowers_the_balance_adds_a_row_and_reloads_the_screens()
 	{
 		main_menu_funcs menu = Shop("UPDATE user_data SET level=@0, balance=@1", 5, 100);
 		menu.choose_inv_mode(1);
@@ -81,7 +81,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job9_the_sell_list_shows_wear_colour_and_resale_price_or_the_empty_note()
+	public void the_sell_list_shows_wear_colour_and_resale_price_or_the_empty_note()
 	{
 		Shop("INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@0, @1, @2), (@3, @4, @5), (@0, @6, @7)", 1, "weapon", 500, 2, "shield", 200, "helmet", 1000);
 		Assert.False(GameObject.Find("CANVAS_MENU/window_shop/Inventory/no_items"));
@@ -104,7 +104,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job10_selling_one_or_all_deletes_rows_and_credits_their_price()
+	public void selling_one_or_all_deletes_rows_and_credits_their_price()
 	{
 		Shop("UPDATE user_data SET balance=@0; INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@1, @2, @3), (@4, @5, @6)", 10, 3, "weapon", 1000, 1, "shield", 500);
 		Transform[] rows = Rows();
@@ -136,7 +136,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job11_repair_prices_the_added_wear_shows_the_fix_button_when_affordable_and_writes_it()
+	public void repair_prices_the_added_wear_shows_the_fix_button_when_affordable_and_writes_it()
 	{
 		Shop("UPDATE user_data SET balance=@0; INSERT INTO inventory(item_id, item_type, cur_sost) VALUES (@1, @2, @3)", 12, 1, "shield", 700);
 		GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().Shields_param[0] = 25;

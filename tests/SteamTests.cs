@@ -18,7 +18,7 @@ public class SteamTests
 	}
 
 	[Fact]
-	public void Job30_a_round_adds_its_respect_to_the_stat_and_uploads_it_to_the_leaderboard()
+	public void a_round_adds_its_respect_to_the_stat_and_uploads_it_to_the_leaderboard()
 	{
 		World.Fresh();
 		SteamUserStats.SetStat("playerRespectPoints", 100);
@@ -36,7 +36,7 @@ public class SteamTests
 	}
 
 	[Fact]
-	public void Job12_the_rating_label_shows_a_placeholder_when_the_score_is_not_positive()
+	public void the_rating_label_shows_a_placeholder_when_the_score_is_not_positive()
 	{
 		World.Fresh();
 		Host.Build(() => { World.Obj("CANVAS_POINTS/rating", typeof(Text)); World.Obj("CANVAS_POINTS/rating_place", typeof(Text)); });
@@ -48,7 +48,7 @@ public class SteamTests
 	}
 
 	[Fact]
-	public void Job20_the_rating_page_lists_the_top_entries_with_the_own_row_highlighted_and_replaces_them()
+	public void the_rating_page_lists_the_top_entries_with_the_own_row_highlighted_and_replaces_them()
 	{
 		World.Fresh();
 		Upload(250);
@@ -92,7 +92,7 @@ public class SteamTests
 	}
 
 	[Fact]
-	public void Job1_only_a_test_that_owns_the_dlc_boots_into_brutal_mode()
+	public void only_a_test_that_owns_the_dlc_boots_into_brutal_mode()
 	{
 		World.Fresh();
 		SteamApps.GrantDlcForTest(new AppId_t(420310));

@@ -6,7 +6,7 @@ using Xunit;
 public class TutorialAndEffectsTests
 {
 	[Fact]
-	public void Job35_the_tutorial_moves_through_its_three_missions_and_finishes_the_round()
+	public void the_tutorial_moves_through_its_three_missions_and_finishes_the_round()
 	{
 		World.Fresh();
 		player_contr player = Level.Build(5, 1, 0);
@@ -70,7 +70,7 @@ public class TutorialAndEffectsTests
 	}
 
 	[Fact]
-	public void Job36_walls_fade_near_the_camera_and_come_back_opaque()
+	public void walls_fade_near_the_camera_and_come_back_opaque()
 	{
 		World.Fresh();
 		World.Obj("PLAYER").tag = "Player";
@@ -87,7 +87,7 @@ public class TutorialAndEffectsTests
 	}
 
 	[Fact]
-	public void Job36_blood_and_hit_effects_fade_and_go_in_time()
+	public void blood_and_hit_effects_fade_and_go_in_time()
 	{
 		World.Fresh();
 		GameObject blood = World.Obj("blood", typeof(hide_blood_in_time));
@@ -112,7 +112,7 @@ public class TutorialAndEffectsTests
 	}
 
 	[Fact]
-	public void Job36_labels_and_pointers_turn_toward_the_camera_or_the_target()
+	public void labels_and_pointers_turn_toward_the_camera_or_the_target()
 	{
 		World.Fresh();
 		World.Obj("Main Camera").tag = "MainCamera";
@@ -129,7 +129,7 @@ public class TutorialAndEffectsTests
 	}
 
 	[Fact]
-	public void Job36_the_cover_slides_away_the_icon_fills_and_small_scripts_set_their_state()
+	public void the_cover_slides_away_the_icon_fills_and_small_scripts_set_their_state()
 	{
 		World.Fresh();
 		GameObject cover = World.Obj("cover");

@@ -40,7 +40,7 @@ public class VenueTests
 	static Transform[] Options() { return GameObject.Find("CANVAS/Window/Action").transform.Cast<Transform>().Where(o => o.gameObject.activeSelf).ToArray(); }
 
 	[Fact]
-	public void Job37_a_venue_offers_its_options_and_a_choice_charges_raises_the_mood_and_pays_by_chance()
+	public void a_venue_offers_its_options_and_a_choice_charges_raises_the_mood_and_pays_by_chance()
 	{
 		player_gcart player = Venue(100);
 		Assert.False(GameObject.Find("CANVAS/Window"));
@@ -93,7 +93,7 @@ public class VenueTests
 	}
 
 	[Fact]
-	public void Job38_the_menu_reloads_or_quits_girls_dance_at_points_videos_loop_and_music_follows_the_player()
+	public void the_menu_reloads_or_quits_girls_dance_at_points_videos_loop_and_music_follows_the_player()
 	{
 		Venue(0);
 		int loads = 0;

@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The shared builder: a fresh world with clear databases, and the objects a job looks up.</summary>
+/// <summary>The shared builder: a fresh world with clear databases, and the objects the scripts look up.</summary>
 static class World
 {
 	public static string Root
