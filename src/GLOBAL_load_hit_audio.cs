@@ -25,18 +25,18 @@ public class GLOBAL_load_hit_audio : MonoBehaviour {
 		AudioSource[] allAudioSources = GameObject.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 		foreach (AudioSource audioS in allAudioSources){
 			if (audioS.outputAudioMixerGroup == null) continue;
-			if (audioS.outputAudioMixerGroup.audioMixer.name.ToString () == "sound_sfx") {
+			if (audioS.outputAudioMixerGroup.audioMixer.name == "sound_sfx") {
 				float cur_mixer_volume = audioS.volume;
 				float new_mixer_volume = GraphicSettings.sfx_volume_id/100f;
 				// The volume is written only when it differs from the current value.
 				if(new_mixer_volume!=cur_mixer_volume){audioS.volume=new_mixer_volume;}
 			}
-			if (audioS.outputAudioMixerGroup.audioMixer.name.ToString () == "sound_music") {
+			if (audioS.outputAudioMixerGroup.audioMixer.name == "sound_music") {
 				float cur_mixer_volume = audioS.volume;
 				float new_mixer_volume = GraphicSettings.music_volume_id/100f;
 				if(new_mixer_volume!=cur_mixer_volume){audioS.volume=new_mixer_volume;}
 			}
-			if (audioS.outputAudioMixerGroup.audioMixer.name.ToString () == "sound_voice") {
+			if (audioS.outputAudioMixerGroup.audioMixer.name == "sound_voice") {
 				float cur_mixer_volume = audioS.volume;
 				float new_mixer_volume = GraphicSettings.speech_volume_id/100f;
 				if(new_mixer_volume!=cur_mixer_volume){audioS.volume=new_mixer_volume;}

@@ -18,12 +18,12 @@ public class GUI_Inv_items_auotdisable : MonoBehaviour {
 			// None held: hide the count and dim the slot to 0.4.
 			if (pl.personal_params[5]==0)
 			{
-				(transform.Find("damage_num")).GetComponent<CanvasRenderer>().SetAlpha(0f);
+				transform.Find("damage_num").GetComponent<CanvasRenderer>().SetAlpha(0f);
 				GetComponent<CanvasRenderer>().SetAlpha(0.4f);
 			}
 			else
 			{
-				(transform.Find("damage_num")).GetComponent<CanvasRenderer>().SetAlpha(1f);
+				transform.Find("damage_num").GetComponent<CanvasRenderer>().SetAlpha(1f);
 				GetComponent<CanvasRenderer>().SetAlpha(1f);
 			}
 		}
@@ -32,12 +32,12 @@ public class GUI_Inv_items_auotdisable : MonoBehaviour {
 		{
 			if (pl.personal_params[6]==0)
 			{
-				(transform.Find("helmet_num")).GetComponent<CanvasRenderer>().SetAlpha(0f);
+				transform.Find("helmet_num").GetComponent<CanvasRenderer>().SetAlpha(0f);
 				GetComponent<CanvasRenderer>().SetAlpha(0.4f);
 			}
 			else
 			{
-				(transform.Find("helmet_num")).GetComponent<CanvasRenderer>().SetAlpha(1f);
+				transform.Find("helmet_num").GetComponent<CanvasRenderer>().SetAlpha(1f);
 				GetComponent<CanvasRenderer>().SetAlpha(1f);
 			}
 		}
@@ -46,12 +46,12 @@ public class GUI_Inv_items_auotdisable : MonoBehaviour {
 		{
 			if (pl.personal_params[7]==0)
 			{
-				(transform.Find("shield_num")).GetComponent<CanvasRenderer>().SetAlpha(0f);
+				transform.Find("shield_num").GetComponent<CanvasRenderer>().SetAlpha(0f);
 				GetComponent<CanvasRenderer>().SetAlpha(0.4f);
 			}
 			else
 			{
-				(transform.Find("shield_num")).GetComponent<CanvasRenderer>().SetAlpha(1f);
+				transform.Find("shield_num").GetComponent<CanvasRenderer>().SetAlpha(1f);
 				GetComponent<CanvasRenderer>().SetAlpha(1f);
 			}
 		}

@@ -295,7 +295,7 @@ public class enemy_contr : MonoBehaviour {
 			else hit_p = Instantiate(hit_effect_crit_blood, new Vector3(transform.position.x+Random.Range(-0.25f,0.25f),transform.position.y+1.4f,transform.position.z+Random.Range(-0.25f,0.25f)), transform.rotation) as GameObject;
 			GameObject hit_displayy = Instantiate(hit_display, new Vector3(transform.position.x+Random.Range(-0.25f,0.25f),transform.position.y+1.8f+Random.Range(-0.25f,0.25f),transform.position.z+Random.Range(-0.25f,0.25f)), transform.rotation) as GameObject;
 			hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().text = dmge+string.Empty;
-			hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().fontSize = (int)(hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().fontSize*1);
+			hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().fontSize = hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().fontSize*1;
 			hit_displayy.transform.FindChild("Counter/Text").GetComponent<Text>().color = new Color(0.95f, 1.0f, 0.0f, 1.0f);
 		
 		} else {

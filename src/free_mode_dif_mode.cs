@@ -56,7 +56,7 @@ public class free_mode_dif_mode : MonoBehaviour {
 	/// </summary>
 	void load_values(){
 		if(elem=="mode"){
-			Text param_id= transform.Find("param").GetComponent<Text>() as Text;
+			Text param_id= transform.Find("param").GetComponent<Text>();
 			if(param==0){
 				param_id.text=""+LanguageSelector.DisplayTranslatedText(113);
 			}else if(param==1){
@@ -71,7 +71,7 @@ public class free_mode_dif_mode : MonoBehaviour {
 		}
 		
 		if(elem=="dif"){
-			Text param_id= transform.Find("param").GetComponent<Text>() as Text;
+			Text param_id= transform.Find("param").GetComponent<Text>();
 			if(param==1){
 				param_id.text=""+LanguageSelector.DisplayTranslatedText(118);
 			}else if(param==2){

@@ -24,7 +24,7 @@ public class game_controls : MonoBehaviour {
 	/// Starts listening for the primary input; Update stores the next input received.
 	/// </summary>
 	public void change_it (){
-		Text param_id= transform.Find("change/param").GetComponent<Text>() as Text;
+		Text param_id= transform.Find("change/param").GetComponent<Text>();
 		param_id.text="...";
 		change_btn=true;
 	}
@@ -34,7 +34,7 @@ public class game_controls : MonoBehaviour {
 	/// Starts listening for the secondary input; Update stores the next input received.
 	/// </summary>
 	public void change_it_controller (){
-		Text param_id= transform.Find("change_2/param").GetComponent<Text>() as Text;
+		Text param_id= transform.Find("change_2/param").GetComponent<Text>();
 		param_id.text="...";
 		change_controller=true;
 	}
@@ -57,8 +57,8 @@ public class game_controls : MonoBehaviour {
 	
 
 	void Update () {
-		Text param_id= transform.Find("change/param").GetComponent<Text>() as Text;
-		Text param_id_2= transform.Find("change_2/param").GetComponent<Text>() as Text;
+		Text param_id= transform.Find("change/param").GetComponent<Text>();
+		Text param_id_2= transform.Find("change_2/param").GetComponent<Text>();
 
 		if(change_btn){
 			// This is polled every frame, and listening goes on while it returns null.

@@ -64,7 +64,7 @@ public class inventory_item : MonoBehaviour
 		int dt = 0;
 		string conn = "URI=file:" + Application.dataPath + "/StreamingAssets/main.sqlite"; //Path to database.
 		string sqlQuery = "";
-		using(IDbConnection dbconn = (IDbConnection) new SqliteConnection(conn))
+		using(IDbConnection dbconn = new SqliteConnection(conn))
 		{
 			dbconn.Open();
 			sqlQuery = "SELECT balance FROM user_data WHERE id = 1";
@@ -109,7 +109,7 @@ public class inventory_item : MonoBehaviour
 			Steamworks.SteamUserStats.StoreStats();
 			//db
 			conn = "URI=file:" + Application.dataPath + "/StreamingAssets/main.sqlite"; //Path to database.
-			using(IDbConnection dbconn = (IDbConnection) new SqliteConnection(conn))
+			using(IDbConnection dbconn = new SqliteConnection(conn))
 			{
 				dbconn.Open();
 				sqlQuery = "";

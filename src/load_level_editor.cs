@@ -12,7 +12,7 @@ public class load_level_editor : MonoBehaviour
 	public void load_levels_from_bd(){
 
 		string conn = "URI=file:" + Application.dataPath + "/StreamingAssets/main.sqlite"; //Path to database.
-		using(IDbConnection dbconn = (IDbConnection) new SqliteConnection(conn))
+		using(IDbConnection dbconn = new SqliteConnection(conn))
 		{
 			dbconn.Open(); //Open connection to the database.
 			string sqlQuery = string.Empty;

@@ -98,7 +98,7 @@ public class load_level_levelData : MonoBehaviour
 				if(!loaded_level_info){
 				
 					string conn = "URI=file:" + Application.dataPath + "/StreamingAssets/data.sqlite"; //Path to database.
-					using(IDbConnection dbconn = (IDbConnection) new SqliteConnection(conn)) {
+					using(IDbConnection dbconn = new SqliteConnection(conn)) {
 						dbconn.Open(); //Open connection to the database.
 						string sqlQuery = string.Empty;
 						

@@ -80,7 +80,7 @@ public class load_level_main_menu : MonoBehaviour
 				
 				
 				string conn = "URI=file:" + Application.dataPath + "/StreamingAssets/main.sqlite"; //Path to database.
-				using(IDbConnection dbconn = (IDbConnection) new SqliteConnection(conn))
+				using(IDbConnection dbconn = new SqliteConnection(conn))
 				{
 					dbconn.Open(); //Open connection to the database.
 					string sqlQuery = string.Empty;

@@ -503,7 +503,7 @@ public class main_menu_funcs : MonoBehaviour
 			// Sources are grouped by the name of their mixer; one with no mixer group is left alone.
 			// A stored volume of 0 to 100 maps to 0 to 1, so 75 becomes 0.75.
 			if (ALL_snds.outputAudioMixerGroup == null) continue;
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name.ToString()== "sound_sfx")
+			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_sfx")
 			{
 				float ac  = ALL_snds.volume;
 				float bc = GraphicSettings.sfx_volume_id / 100f;
@@ -514,7 +514,7 @@ public class main_menu_funcs : MonoBehaviour
 					ALL_snds.volume = bc;
 				}
 			}
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name.ToString()== "sound_music")
+			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_music")
 			{
 				float ac  = ALL_snds.volume;
 				float bc = GraphicSettings.music_volume_id / 100f;
@@ -523,7 +523,7 @@ public class main_menu_funcs : MonoBehaviour
 					ALL_snds.volume = bc;
 				}
 			}
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name.ToString()== "sound_voice")
+			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_voice")
 			{
 				float ac  = ALL_snds.volume;
 				float bc = GraphicSettings.speech_volume_id / 100f;

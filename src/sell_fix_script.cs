@@ -25,7 +25,7 @@ public class sell_fix_script : MonoBehaviour {
 		price = price_rec;
 		
 		// price_with_decay is a percentage scale, so 250 becomes a fix_price of 2.5.
-		transform.parent.Find("Slider").GetComponent<fix_new_sost_price>().fix_price = (float) (price_with_decay/100f);
+		transform.parent.Find("Slider").GetComponent<fix_new_sost_price>().fix_price = price_with_decay/100f;
 	}
 	
 	//*************************************************************************************************
