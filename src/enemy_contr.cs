@@ -151,8 +151,8 @@ public class enemy_contr : MonoBehaviour {
 		// depth write, transparent queue 3000) so the alpha in color has an effect.
 		m.material.shader = Shader.Find("Standard");
 		m.material.SetFloat("_Mode", 2);
-		m.material.SetInt("_SrcBlend", 5);
-		m.material.SetInt("_DstBlend", 10);
+		m.material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+		m.material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
 		m.material.SetInt("_ZWrite", 0);
 		m.material.DisableKeyword("_ALPHATEST_ON");
 		m.material.EnableKeyword("_ALPHABLEND_ON");
@@ -182,8 +182,8 @@ public class enemy_contr : MonoBehaviour {
 		
 			mm.shader = Shader.Find("Standard");
 			mm.SetFloat("_Mode", 2);
-			mm.SetInt("_SrcBlend", 5);
-			mm.SetInt("_DstBlend", 10);
+			mm.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
+			mm.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
 			mm.SetInt("_ZWrite", 0);
 			mm.DisableKeyword("_ALPHATEST_ON");
 			mm.EnableKeyword("_ALPHABLEND_ON");
