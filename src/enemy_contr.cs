@@ -386,8 +386,8 @@ public class enemy_contr : MonoBehaviour {
 				
 					GetComponent<Animator>().SetBool("weapon", true);
 					
-					GameObject aObj4 = Instantiate(GL_items.Weapons[randWeapon], dummy_weapon.position, dummy_weapon.rotation) as GameObject;
-					aObj4.transform.SetParent(dummy_weapon);
+					GameObject weapon = Instantiate(GL_items.Weapons[randWeapon], dummy_weapon.position, dummy_weapon.rotation) as GameObject;
+					weapon.transform.SetParent(dummy_weapon);
 				
 				}
 			}
@@ -398,8 +398,8 @@ public class enemy_contr : MonoBehaviour {
 			
 				int randShield = Random.Range(0,5);
 					
-				GameObject aObj3 = Instantiate(GL_items.Shields[randShield], dummy_shield.position, dummy_shield.rotation) as GameObject;
-				aObj3.transform.SetParent(dummy_shield);
+				GameObject shield = Instantiate(GL_items.Shields[randShield], dummy_shield.position, dummy_shield.rotation) as GameObject;
+				shield.transform.SetParent(dummy_shield);
 			
 			}
 			
@@ -409,8 +409,8 @@ public class enemy_contr : MonoBehaviour {
 				
 				int randHelmet = Random.Range(0,9);
 					
-				GameObject aObj = Instantiate(GL_items.Helmets[randHelmet], dummy_head.position, dummy_head.rotation) as GameObject;
-				aObj.transform.SetParent(dummy_head);
+				GameObject helmet = Instantiate(GL_items.Helmets[randHelmet], dummy_head.position, dummy_head.rotation) as GameObject;
+				helmet.transform.SetParent(dummy_head);
 				
 			}
 		
@@ -436,9 +436,8 @@ public class enemy_contr : MonoBehaviour {
 			// Range(0,35) yields 0..34: 0 weapon, 1 helmet, 2 shield, 3 medkit, 4..10 coins,
 			// 11..34 nothing, so about 7 in 35 deaths drop coins and 1 in 35 each other item.
 			int rnd_item = Random.Range(0,35);
-			// The flag holds player_network.enabled, so it is true in online games; loot below
-			// spawns only when it is false, that is offline.
-			bool network_off = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
+			// Loot below spawns only offline.
+			bool online = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
 			
 			if(BrutalMode){
 			
@@ -464,10 +463,10 @@ public class enemy_contr : MonoBehaviour {
 				if(LevelData.LevelDifficulty==3)range = 10;
 				if(LevelData.LevelDifficulty==4)range = 14;
 				
-					if(!network_off) { GameObject aObj = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Weapons[Random.Range(0, range)], 
+					if(!online) { GameObject weapon = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Weapons[Random.Range(0, range)], 
 						new Vector3(transform.position.x,transform.position.y+1.7f,transform.position.z), transform.localRotation) as GameObject; 
-						aObj.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
-						aObj.tag = "item";
+						weapon.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
+						weapon.tag = "item";
 					}
 					
 				} else if(rnd_item==1){
@@ -478,10 +477,10 @@ public class enemy_contr : MonoBehaviour {
 					if(LevelData.LevelDifficulty==3)range = 5;
 					if(LevelData.LevelDifficulty==4)range = 8;
 					
-					if(!network_off) { GameObject aObj2 = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Helmets[Random.Range(0, range)], 
+					if(!online) { GameObject helmet = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Helmets[Random.Range(0, range)], 
 						new Vector3(transform.position.x,transform.position.y+1.7f,transform.position.z), transform.localRotation) as GameObject; 
-						aObj2.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
-						aObj2.tag = "item";
+						helmet.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
+						helmet.tag = "item";
 					}
 					
 				} else if(rnd_item==2){
@@ -492,18 +491,18 @@ public class enemy_contr : MonoBehaviour {
 					if(LevelData.LevelDifficulty==3)range = 3;
 					if(LevelData.LevelDifficulty==4)range = 4;
 					
-					if(!network_off) { GameObject aObj3 = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Shields[Random.Range(0, range)], 
+					if(!online) { GameObject shield = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_pickup_items>().Shields[Random.Range(0, range)], 
 						new Vector3(transform.position.x,transform.position.y+1.7f,transform.position.z), transform.localRotation) as GameObject;
-						aObj3.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
-						aObj3.tag = "item";
+						shield.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
+						shield.tag = "item";
 					}
 					
 				} else if(rnd_item==3){
 				
-					if(!network_off) { GameObject aObj4 = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().Medkit, 
+					if(!online) { GameObject medkit = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().Medkit, 
 						new Vector3(transform.position.x+Random.Range(-0.2f, 0.2f),transform.position.y+1.7f,transform.position.z), transform.localRotation) as GameObject; 
-						aObj4.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
-						aObj4.tag = "item";
+						medkit.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
+						medkit.tag = "item";
 					}
 					
 					
@@ -516,10 +515,10 @@ public class enemy_contr : MonoBehaviour {
 					coin_count++;
 					
 					for(int i=0;i<coin_count;i++){
-						if(!network_off) { GameObject aObj4 = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().Coin, 
+						if(!online) { GameObject coin = Instantiate(GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<GLOBAL_items>().Coin, 
 							new Vector3(transform.position.x+Random.Range(-0.2f, 0.2f),transform.position.y+1.7f,transform.position.z), transform.localRotation) as GameObject; 
-							aObj4.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
-							aObj4.tag = "item";
+							coin.GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 1, ForceMode.Impulse);
+							coin.tag = "item";
 						}
 					}
 					

@@ -45,8 +45,8 @@ public class inventory_main : MonoBehaviour
                 int it_sost = int.Parse(parts[2]);
                 un_id = int.Parse(parts[3]);
 
-                GameObject tt;
-                tt = GameObject.Find("_GLOBAL_SCRIPTS");
+                GameObject global_scripts;
+                global_scripts = GameObject.Find("_GLOBAL_SCRIPTS");
 
                 sozdan = Instantiate(punkt);
                 sozdan.transform.SetParent(GameObject.Find("CANVAS_MENU/window_inventar/Inventory/Panel").transform);
@@ -59,19 +59,19 @@ public class inventory_main : MonoBehaviour
                 {
                     // Item ids start at 1, so the icon index is it_id - 1; an id of 0 or past the
                     // array end throws.
-                    sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Weapons_icons[it_id - 1];
+                    sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Weapons_icons[it_id - 1];
                 }
                 else
                 {
                     if (it_t == "h")
                     {
-                        sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Helmets_icons[it_id - 1];
+                        sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Helmets_icons[it_id - 1];
                     }
                     else
                     {
                         if (it_t == "s")
                         {
-                            sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Shields_icons[it_id - 1];
+                            sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Shields_icons[it_id - 1];
                         }
                     }
                 }

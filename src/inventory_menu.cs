@@ -84,7 +84,7 @@ public class inventory_menu : MonoBehaviour
 
             for (int itm = 0; itm < Inventory.Count; itm++)
             {
-                GameObject sozdan, tt;
+                GameObject sozdan, global_scripts;
                 string[] parts;
                 string inp = Inventory[itm] + string.Empty;
                 parts = inp.Split('*');
@@ -93,7 +93,7 @@ public class inventory_menu : MonoBehaviour
                 int it_sost = int.Parse(parts[2]);
                 un_id = int.Parse(parts[3]);
 
-                tt = GameObject.Find("_GLOBAL_SCRIPTS");
+                global_scripts = GameObject.Find("_GLOBAL_SCRIPTS");
                 sozdan = Instantiate(punkt);
                 sozdan.transform.SetParent(GameObject.Find("CANVAS_MENU/window_shop/Inventory/Panel").transform);
 
@@ -108,10 +108,10 @@ public class inventory_menu : MonoBehaviour
                 int proc = (int)((it_sost * 100f) / 1000f);
                 if (it_t == "w")
                 {
-                    sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Weapons_icons[it_id - 1];
+                    sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Weapons_icons[it_id - 1];
                     // Weapons use twelve times their param as the full price; helmets and shields
                     // use eighteen.
-                    float priceInit = tt.GetComponent<GLOBAL_items>().Weapons_param[it_id - 1] * 12;
+                    float priceInit = global_scripts.GetComponent<GLOBAL_items>().Weapons_param[it_id - 1] * 12;
                     // Resale scales with wear: param 10 at 50% gives 120 * 50 / 100 = 60.
                     sozdan.GetComponent<inventory_btn_click>().price = (int)((priceInit * proc) / 100);
                     // price_with_decay gets the full undecayed price, not the worn one.
@@ -121,8 +121,8 @@ public class inventory_menu : MonoBehaviour
                 {
                     if (it_t == "h")
                     {
-                        sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Helmets_icons[it_id - 1];
-                        float priceInit = tt.GetComponent<GLOBAL_items>().Helmets_param[it_id - 1] * 18;
+                        sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Helmets_icons[it_id - 1];
+                        float priceInit = global_scripts.GetComponent<GLOBAL_items>().Helmets_param[it_id - 1] * 18;
                         sozdan.GetComponent<inventory_btn_click>().price = (int)((priceInit * proc) / 100);
                         sozdan.GetComponent<inventory_btn_click>().price_with_decay = priceInit;
                     }
@@ -130,8 +130,8 @@ public class inventory_menu : MonoBehaviour
                     {
                         if (it_t == "s")
                         {
-                            sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = tt.GetComponent<GLOBAL_items>().Shields_icons[it_id - 1];
-                            float priceInit = tt.GetComponent<GLOBAL_items>().Shields_param[it_id - 1] * 18;
+                            sozdan.transform.FindChild("pic").GetComponent<Image>().sprite = global_scripts.GetComponent<GLOBAL_items>().Shields_icons[it_id - 1];
+                            float priceInit = global_scripts.GetComponent<GLOBAL_items>().Shields_param[it_id - 1] * 18;
                             sozdan.GetComponent<inventory_btn_click>().price = (int)((priceInit * proc) / 100);
                             sozdan.GetComponent<inventory_btn_click>().price_with_decay = priceInit;
                         }

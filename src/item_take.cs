@@ -22,9 +22,9 @@ public class item_take : Photon.MonoBehaviour
         // Renderer.materials gives per-object copies, so these shader changes do not touch other
         // pickups.
         all_mats = transform.FindChild("item").GetComponent<Renderer>().materials;
-        // player_network being enabled means networked play; the pickup is only pushed back there.
-        bool local_play = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
-        if (local_play)
+        // The pickup is only pushed back in networked play.
+        bool online = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
+        if (online)
         {
             GetComponent<Rigidbody>().AddRelativeForce(Vector3.back * 4f, ForceMode.VelocityChange);
         }
@@ -114,14 +114,14 @@ public class item_take : Photon.MonoBehaviour
     {
         if (target.transform.tag == "Player")
         {
-            bool local_play = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
+            bool online = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
             // Removing the collider first stops a second trigger from collecting the item twice.
             Destroy(GetComponent<Collider>());
             GameObject opponent;
             opponent = target.gameObject;
             if (element != string.Empty)
             {
-                if (!local_play)
+                if (!online)
                 {
                     opponent.GetComponent<player_contr>().get_item(element);
                 }

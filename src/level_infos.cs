@@ -34,13 +34,13 @@ public class level_infos : MonoBehaviour
 	public void SearchForLeaderboard()
 	{
 		Screen.lockCursor = false; Cursor.visible = true;
-		int pts_1 = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_knockout_pts;
-		int pts_2 = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_knockout_series_pts;
-		int pts_3 = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_lucky_man;
-		int pts_5 = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_money_pts;
-		int pts_6 = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_space_fly;
+		int knockout_pts = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_knockout_pts;
+		int series_pts = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_knockout_series_pts;
+		int lucky_pts = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_lucky_man;
+		int money_pts = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_money_pts;
+		int fly_pts = (int)GameObject.Find("PLAYER").GetComponent<player_contr>().local_space_fly;
 		// Every category is summed into one respect total added on top of the stored stat.
-		int diff = pts_1 + pts_2 + pts_3 + pts_5 + pts_6;
+		int diff = knockout_pts + series_pts + lucky_pts + money_pts + fly_pts;
 		numRespect += diff;
 		// The running total is stored first, then the leaderboard lookup is sent; the upload
 		// happens in OnFindLeaderboard.
@@ -50,10 +50,10 @@ public class level_infos : MonoBehaviour
 		m_callResultFindLeaderboard.Set(hSteamAPICall);
 	}
 
-	public void SendPointsToLeaderboard(SteamLeaderboard_t dbase)
+	public void SendPointsToLeaderboard(SteamLeaderboard_t leaderboard)
 	{
 		// KeepBest means the board only changes when numRespect beats the stored best.
-		SteamUserStats.UploadLeaderboardScore(dbase, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, numRespect, null, 0);
+		SteamUserStats.UploadLeaderboardScore(leaderboard, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, numRespect, null, 0);
 	}
 
 	void sendingToSteam()
@@ -146,20 +146,20 @@ public class level_infos : MonoBehaviour
 				reward.transform.Find("cub_1").gameObject.SetActive(false);
 				reward.transform.Find("cub_2").gameObject.SetActive(false);
 				reward.transform.Find("cub_3").gameObject.SetActive(false);
-				int iterator = 0;
+				int reward_money = 0;
 				// Money is type bonus plus difficulty bonus, e.g. type 1 at difficulty 3 gives 50
 				// + 50 = 100.
-				if (LevelData.LevelType == 1) { iterator += 50; }
-				else if (LevelData.LevelType == 2) { iterator += 20; }
-				else if (LevelData.LevelType == 3) { iterator += 20; }
+				if (LevelData.LevelType == 1) { reward_money += 50; }
+				else if (LevelData.LevelType == 2) { reward_money += 20; }
+				else if (LevelData.LevelType == 3) { reward_money += 20; }
 
-				if (LevelData.LevelDifficulty == 1) { iterator += 10; }
-				else if (LevelData.LevelDifficulty == 2) { iterator += 30; }
-				else if (LevelData.LevelDifficulty == 3) { iterator += 50; }
-				else if (LevelData.LevelDifficulty == 4) { iterator += 100; }
-				reward.transform.Find("money/num").GetComponent<Text>().text = string.Empty + iterator;
+				if (LevelData.LevelDifficulty == 1) { reward_money += 10; }
+				else if (LevelData.LevelDifficulty == 2) { reward_money += 30; }
+				else if (LevelData.LevelDifficulty == 3) { reward_money += 50; }
+				else if (LevelData.LevelDifficulty == 4) { reward_money += 100; }
+				reward.transform.Find("money/num").GetComponent<Text>().text = string.Empty + reward_money;
 				// personal_params slot 12 holds the money total.
-				GameObject.Find("PLAYER").GetComponent<player_contr>().personal_params[12] += iterator;
+				GameObject.Find("PLAYER").GetComponent<player_contr>().personal_params[12] += reward_money;
 			}
 		}
 	}

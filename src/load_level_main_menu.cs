@@ -22,15 +22,15 @@ public class load_level_main_menu : MonoBehaviour
 		
 		// Cells are separated by "/" and laid out six per row; empty pieces are skipped and do not
 		// advance the column.
-		foreach(string xyi_info in tempData){
-		if(xyi_info!=string.Empty){
+		foreach(string cell in tempData){
+		if(cell!=string.Empty){
 			
 			// The column counter wraps after six cells and j moves to the next row.
 			if(i>=6){ i=0; j++;
 			}
 		
 			
-			string[] i_at_arr = xyi_info.Split(char.Parse("*"));
+			string[] i_at_arr = cell.Split(char.Parse("*"));
 			int k=0;
 			foreach(string i_info in i_at_arr){
 				if(i_info!=string.Empty){

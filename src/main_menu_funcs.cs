@@ -263,40 +263,40 @@ public class main_menu_funcs : MonoBehaviour
 		if (punkt == 1)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 0){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 0){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[0].SetActive(true);
 		}else 
 		if (punkt == 2)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 1){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 1){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[1].SetActive(true);
 		}else 	
 		if (punkt == 3)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 2){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 2){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[2].SetActive(true);
 		}else 
 		if (punkt == 4)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 3){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 3){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[3].SetActive(true);
 		}else
 		if (punkt == 5)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 4){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 4){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[4].SetActive(true);
 		}else
@@ -335,24 +335,24 @@ public class main_menu_funcs : MonoBehaviour
 		if (punkt == 11)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 5){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 5){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[5].SetActive(true);
 		}else
 		// сохранение графических настроек
 		if (punkt == 12)
 		{
-			GameObject params_govno = GameObject.Find("CANVAS_MENU/window_settings/params");	
-			int resolutionsetting_v =     (int)params_govno.transform.FindChild("resolution").GetComponent<game_settings>().value;
-			int fullscreensetting_v =     (int)params_govno.transform.FindChild("fullscreen").GetComponent<game_settings>().value;
-			int qualitysetting_v =        (int)params_govno.transform.FindChild("quality").GetComponent<game_settings>().value; 
-			int bloomsetting_v =          (int)params_govno.transform.FindChild("bloom").GetComponent<game_settings>().value; 
-			int language_v =              (int)params_govno.transform.FindChild("language").GetComponent<game_settings>().value; 
-			int music_v =                 (int)params_govno.transform.FindChild("music_volume").GetComponent<game_settings>().value; 
-			int sfx_v =                   (int)params_govno.transform.FindChild("sfx_volume").GetComponent<game_settings>().value; 
-			int voice_v =                 (int)params_govno.transform.FindChild("speech_volume").GetComponent<game_settings>().value; 
-			int screen_num_v =            (int)params_govno.transform.FindChild("screen_num").GetComponent<game_settings>().value; 
+			GameObject setting_data = GameObject.Find("CANVAS_MENU/window_settings/params");	
+			int resolutionsetting_v =     (int)setting_data.transform.FindChild("resolution").GetComponent<game_settings>().value;
+			int fullscreensetting_v =     (int)setting_data.transform.FindChild("fullscreen").GetComponent<game_settings>().value;
+			int qualitysetting_v =        (int)setting_data.transform.FindChild("quality").GetComponent<game_settings>().value; 
+			int bloomsetting_v =          (int)setting_data.transform.FindChild("bloom").GetComponent<game_settings>().value; 
+			int language_v =              (int)setting_data.transform.FindChild("language").GetComponent<game_settings>().value; 
+			int music_v =                 (int)setting_data.transform.FindChild("music_volume").GetComponent<game_settings>().value; 
+			int sfx_v =                   (int)setting_data.transform.FindChild("sfx_volume").GetComponent<game_settings>().value; 
+			int voice_v =                 (int)setting_data.transform.FindChild("speech_volume").GetComponent<game_settings>().value; 
+			int screen_num_v =            (int)setting_data.transform.FindChild("screen_num").GetComponent<game_settings>().value; 
 			// The settings are saved first and then read back with Load, so the values applied
 			// below are the ones GraphicSettings now holds.
 			GraphicSettings.Save(resolutionsetting_v, fullscreensetting_v, qualitysetting_v, bloomsetting_v, language_v, music_v, sfx_v, voice_v, screen_num_v);							
@@ -366,8 +366,8 @@ public class main_menu_funcs : MonoBehaviour
 		if (punkt == 13)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 6){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 6){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[6].SetActive(true);
 		}else
@@ -375,32 +375,32 @@ public class main_menu_funcs : MonoBehaviour
 		if (punkt == 14)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 7){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 7){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[7].SetActive(true);
 		}else
 		if (punkt == 15)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
+			foreach (GameObject window in windows_menu)
 			{
-				window_in_m_mn_l.gameObject.SetActive(false);
+				window.gameObject.SetActive(false);
 				i1++;}
 		}else
 		if (punkt == 16)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 8){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 8){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[8].SetActive(true);
 		}else
 		if (punkt == 17)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 9){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 9){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[9].SetActive(true);
 		}else
@@ -411,8 +411,8 @@ public class main_menu_funcs : MonoBehaviour
 		if (punkt == 19)
 		{
 			int i1 = 0;
-			foreach (GameObject window_in_m_mn_l in windows_menu)
-			{if (i1 != 10){window_in_m_mn_l.gameObject.SetActive(false);}
+			foreach (GameObject window in windows_menu)
+			{if (i1 != 10){window.gameObject.SetActive(false);}
 				i1++;}
 			windows_menu[10].SetActive(true);
 		}
@@ -497,39 +497,39 @@ public class main_menu_funcs : MonoBehaviour
 		// The settings are read again every frame, so volume changes saved elsewhere apply without
 		// a restart.
 		GraphicSettings.Load ();
-		AudioSource[] ALL_snd = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-		foreach (AudioSource ALL_snds in ALL_snd)
+		AudioSource[] allAudioSources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+		foreach (AudioSource audioS in allAudioSources)
 		{
 			// Sources are grouped by the name of their mixer; one with no mixer group is left alone.
 			// A stored volume of 0 to 100 maps to 0 to 1, so 75 becomes 0.75.
-			if (ALL_snds.outputAudioMixerGroup == null) continue;
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_sfx")
+			if (audioS.outputAudioMixerGroup == null) continue;
+			if (audioS.outputAudioMixerGroup.audioMixer.name== "sound_sfx")
 			{
-				float ac  = ALL_snds.volume;
-				float bc = GraphicSettings.sfx_volume_id / 100f;
+				float cur_mixer_volume  = audioS.volume;
+				float new_mixer_volume = GraphicSettings.sfx_volume_id / 100f;
 				// The volume is written only when it differs, so unchanged sources are left alone
 				// each frame.
-				if (ac != bc)
+				if (cur_mixer_volume != new_mixer_volume)
 				{
-					ALL_snds.volume = bc;
+					audioS.volume = new_mixer_volume;
 				}
 			}
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_music")
+			if (audioS.outputAudioMixerGroup.audioMixer.name== "sound_music")
 			{
-				float ac  = ALL_snds.volume;
-				float bc = GraphicSettings.music_volume_id / 100f;
-				if (ac != bc)
+				float cur_mixer_volume  = audioS.volume;
+				float new_mixer_volume = GraphicSettings.music_volume_id / 100f;
+				if (cur_mixer_volume != new_mixer_volume)
 				{
-					ALL_snds.volume = bc;
+					audioS.volume = new_mixer_volume;
 				}
 			}
-			if (ALL_snds.outputAudioMixerGroup.audioMixer.name== "sound_voice")
+			if (audioS.outputAudioMixerGroup.audioMixer.name== "sound_voice")
 			{
-				float ac  = ALL_snds.volume;
-				float bc = GraphicSettings.speech_volume_id / 100f;
-				if (ac != bc)
+				float cur_mixer_volume  = audioS.volume;
+				float new_mixer_volume = GraphicSettings.speech_volume_id / 100f;
+				if (cur_mixer_volume != new_mixer_volume)
 				{
-					ALL_snds.volume = bc;
+					audioS.volume = new_mixer_volume;
 				}
 			}
 		}

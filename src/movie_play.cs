@@ -4,7 +4,7 @@ using System.Collections;
 public class movie_play : MonoBehaviour {
 
 	public MovieTexture Video1, Video2, Video3;
-	private float new_int;
+	private float new_intensity;
 
 	// Use this for initialization
 	void Start () {
@@ -23,7 +23,7 @@ public class movie_play : MonoBehaviour {
 	/// </summary>
 	private IEnumerator lights() {
 		yield return new WaitForSeconds(Random.Range(0.15f, 0.6f));
-			new_int = Random.Range(0.5f, 3f);
+			new_intensity = Random.Range(0.5f, 3f);
 		StartCoroutine ("lights");
 	}
 	
@@ -31,6 +31,6 @@ public class movie_play : MonoBehaviour {
 	void Update () {
 		// Eases toward the target at about 2 units per second instead of jumping, which gives the
 		// flicker a smooth look.
-		GetComponent<Light>().intensity = Mathf.Lerp(GetComponent<Light>().intensity, new_int, Time.deltaTime * 2f);
+		GetComponent<Light>().intensity = Mathf.Lerp(GetComponent<Light>().intensity, new_intensity, Time.deltaTime * 2f);
 	}
 }

@@ -217,21 +217,21 @@ public class spawner : Photon.MonoBehaviour {
 
             Vector3 spawn_point = new Vector3(0, 0, 0);
             GameObject[] all_sp_points = GameObject.FindGameObjectsWithTag("spawn_point");
-            GameObject[] all_sp_points_in_4_units = new GameObject[0];
+            GameObject[] far_sp_points = new GameObject[0];
             // Collects points more than 3.8 units from the player, filled from index 0 upward, so
             // the non-null count equals the filled prefix. Holds at most 100.
-            all_sp_points_in_4_units = new GameObject[100];
+            far_sp_points = new GameObject[100];
             float dist_to_player = 0;
             int i = 0;
             foreach (GameObject go in all_sp_points) {
                 dist_to_player = Vector3.Distance(GameObject.Find("PLAYER").transform.position, go.transform.parent.transform.position);
                 if (dist_to_player > 3.8f) {
-                    all_sp_points_in_4_units[i] = go;
+                    far_sp_points[i] = go;
                     i++;
                 }
             }
             i = 0;
-            foreach (GameObject go in all_sp_points_in_4_units) {
+            foreach (GameObject go in far_sp_points) {
                 if (go != null) {
                     i++;
                 }
@@ -240,7 +240,7 @@ public class spawner : Photon.MonoBehaviour {
             if (i > 0) {
                 int rand_sp = Random.Range(0, i);
 
-                spawn_point = all_sp_points_in_4_units[rand_sp].transform.parent.transform.position;
+                spawn_point = far_sp_points[rand_sp].transform.parent.transform.position;
                 spawn_point = new Vector3(spawn_point.x, spawn_point.y, spawn_point.z - 1.885f);
                 model_clone = Instantiate(models[rand_model], spawn_point, transform.rotation) as GameObject;
                 model_clone.GetComponent<enemy_contr>().enabled = true;
