@@ -45,8 +45,7 @@ public class inventory_main : MonoBehaviour
                 int it_sost = int.Parse(parts[2]);
                 un_id = int.Parse(parts[3]);
 
-                GameObject global_scripts;
-                global_scripts = GameObject.Find("_GLOBAL_SCRIPTS");
+                GameObject global_scripts = GameObject.Find("_GLOBAL_SCRIPTS");
 
                 sozdan = Instantiate(punkt);
                 sozdan.transform.SetParent(GameObject.Find("CANVAS_MENU/window_inventar/Inventory/Panel").transform);
@@ -104,8 +103,7 @@ public class inventory_main : MonoBehaviour
                     sozdan.GetComponent<inventory_btn_click>().used = 1;
                 }
             }
-            GameObject in_inv;
-            in_inv = GameObject.Find("CANVAS_MENU/window_inventar/inv_info");
+            GameObject in_inv = GameObject.Find("CANVAS_MENU/window_inventar/inv_info");
             // un_id keeps the last row's id, so it stays 0 only when the list is empty and the "no
             // items" note is shown.
             if (un_id == 0)

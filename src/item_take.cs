@@ -96,8 +96,7 @@ public class item_take : Photon.MonoBehaviour
         {
             material.shader = Shader.Find("Standard");
         }
-        Vector3 scale = new Vector3(1f, 1f, 1f);
-        scale = transform.localScale;
+        Vector3 scale = transform.localScale;
         // Scale compounds with a falling factor, so it shrinks much faster than linear and hits
         // near zero in about 20 steps of 0.02 s.
         for (float i = 1; i > 0; i -= 0.05f)
@@ -117,8 +116,7 @@ public class item_take : Photon.MonoBehaviour
             bool online = GameObject.Find("_GLOBAL_SCRIPTS").GetComponent<player_network>().enabled;
             // Removing the collider first stops a second trigger from collecting the item twice.
             Destroy(GetComponent<Collider>());
-            GameObject opponent;
-            opponent = target.gameObject;
+            GameObject opponent = target.gameObject;
             if (element != string.Empty)
             {
                 if (!online)

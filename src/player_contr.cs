@@ -370,7 +370,7 @@ public class player_contr : Photon.MonoBehaviour
             {
                 // Entries are "type*item_id*wear*unique_id". Only the first three are saved;
                 // unique ids are rebuilt as 1, 2, 3… on load.
-                string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { char.Parse("*") });
+                string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                 string type_item_inv = string.Empty;
                 // An unknown type letter saves an empty item_type. That row then loads back with
                 // no type prefix.
@@ -774,7 +774,7 @@ public class player_contr : Photon.MonoBehaviour
                     //определяем сколько урона даст выбранное оружие плюс снижаем их прочность
                     for (int i = 0; i < Inventory.Count; i++)
                     {
-                        string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                        string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                         if (personal_params[5] == int.Parse(arr_inv_items_param[3]))
                         {
                             // Weapons_param is indexed by item id − 1, so item ids start at 1.
@@ -823,8 +823,7 @@ public class player_contr : Photon.MonoBehaviour
                 if (chance == 0){ critical_hit = true; }
                 else { critical_hit = false; }
 
-                float real_dmg_zone = 0;
-                real_dmg_zone = dmg;
+                float real_dmg_zone = dmg;
 
                 if (critical_hit){
 	                int crHitNum = 0;
@@ -959,10 +958,8 @@ public class player_contr : Photon.MonoBehaviour
     /// to 70% each time a new pop-up is spawned from the prefab.
     /// </summary>
     [PunRPC]
-    public void Your_Damage_Show(int ddd)
+    public void Your_Damage_Show(int damage)
     {
-       int damage = ddd;
-
        //рендерим дамаг над игроком для других
        GameObject g = Instantiate(hit_display, new Vector3(transform.position.x + Random.Range(-0.25f, 0.25f),
        transform.position.y + 1.8f + Random.Range(-0.25f, 0.25f), transform.position.z + Random.Range(-0.25f, 0.25f)), transform.rotation) as GameObject;
@@ -1010,9 +1007,8 @@ public class player_contr : Photon.MonoBehaviour
     /// bonus and lose wear. The result is at least 1 unless the armour skill blocks it outright.
     /// </summary>
     [PunRPC]
-    public void Your_Damage(int ddd)
+    public void Your_Damage(int damage)
     {
-        int damage = ddd;
         int cur_sost;
         GameObject[] item_for_move;
         //0 - id, 1 - item_in_game_id, 2 - cur_sost, 3 - id in list
@@ -1023,7 +1019,7 @@ public class player_contr : Photon.MonoBehaviour
         {
             for (int i = 0; i < Inventory.Count; i++)
             {
-                string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[]{'*'});
+                string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[]{'*'});
                 if (personal_params[6] == int.Parse(arr_inv_items_param[3]))
                 {
                 // Example: hit 20, helmet value 5, helmet skill 3 (subtracts 1–3) → 12 to 14
@@ -1062,7 +1058,7 @@ public class player_contr : Photon.MonoBehaviour
         {
             for (int i = 0; i < Inventory.Count; i++)
             {
-                string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                 if (personal_params[7] == int.Parse(arr_inv_items_param[3]))
             {
             damage = (damage - glob_scr.GetComponent<GLOBAL_items>().Shields_param[int.Parse(arr_inv_items_param[1]) - 1]);
@@ -1238,7 +1234,7 @@ public class player_contr : Photon.MonoBehaviour
 		//определяем сколько будет предметов
 		for (int i=0;i<Inventory.Count;i++)
 		{
-			string[] arr_inv_items_param =string.Concat(Inventory[i], string.Empty).Split(new char[]{'*'});
+			string[] arr_inv_items_param =(Inventory[i] + string.Empty).Split(new char[]{'*'});
 			string type_item=arr_inv_items_param[0];
 			int item_id=int.Parse(arr_inv_items_param[1]);
 			int cur_sost=int.Parse(arr_inv_items_param[2]);
@@ -1255,7 +1251,7 @@ public class player_contr : Photon.MonoBehaviour
 		//распихиваем предметы по массивам
 		for (int i=0;i<Inventory.Count;i++)
 		{
-			string[] arr_inv_items_param =string.Concat(Inventory[i], string.Empty).Split(new char[]{'*'});
+			string[] arr_inv_items_param =(Inventory[i] + string.Empty).Split(new char[]{'*'});
 			
 			string type_item=arr_inv_items_param[0];
 			int item_id=int.Parse(arr_inv_items_param[1]);
@@ -1288,7 +1284,7 @@ public class player_contr : Photon.MonoBehaviour
             {
                 for (int i = 0; i < Inventory.Count; i++)
                 {
-                    string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                    string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                     string type_item = arr_inv_items_param[0];
                     int item_id = int.Parse(arr_inv_items_param[1]);
                     int cur_sost = int.Parse(arr_inv_items_param[2]);
@@ -1327,7 +1323,7 @@ public class player_contr : Photon.MonoBehaviour
             {
                 for (int i = 0; i < Inventory.Count; i++)
                 {
-                    string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                    string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                     string type_item = arr_inv_items_param[0];
                     int item_id = int.Parse(arr_inv_items_param[1]);
                     int cur_sost = int.Parse(arr_inv_items_param[2]);
@@ -1362,7 +1358,7 @@ public class player_contr : Photon.MonoBehaviour
             {
                 for (int i = 0; i < Inventory.Count; i++)
                 {
-                    string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                    string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                     string type_item = arr_inv_items_param[0];
                     int item_id = int.Parse(arr_inv_items_param[1]);
                     int cur_sost = int.Parse(arr_inv_items_param[2]);
@@ -1425,7 +1421,7 @@ public class player_contr : Photon.MonoBehaviour
         
         for (int i = 0; i < Inventory.Count; i++)
         {
-            string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+            string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
             if (int.Parse(arr_inv_items_param[3])>=unic_counter){unic_counter=int.Parse(arr_inv_items_param[3])+1;}
         }
         
@@ -1443,9 +1439,9 @@ public class player_contr : Photon.MonoBehaviour
 
         string[] item_select;
         // If the slot is empty, the item just added (always last in the list) is equipped at once.
-        if (personal_params[5]==0 && ext[0]=="w") { item_select=string.Concat(Inventory[Inventory.Count-1], string.Empty).Split(new char[] { '*' }); personal_params[5] = int.Parse(item_select[3]); }
-        if (personal_params[6]==0 && ext[0]=="h") { item_select=string.Concat(Inventory[Inventory.Count-1], string.Empty).Split(new char[] { '*' }); personal_params[6] = int.Parse(item_select[3]); }
-        if (personal_params[7]==0 && ext[0]=="s") { item_select=string.Concat(Inventory[Inventory.Count-1], string.Empty).Split(new char[] { '*' }); personal_params[7] = int.Parse(item_select[3]); }
+        if (personal_params[5]==0 && ext[0]=="w") { item_select=(Inventory[Inventory.Count-1] + string.Empty).Split(new char[] { '*' }); personal_params[5] = int.Parse(item_select[3]); }
+        if (personal_params[6]==0 && ext[0]=="h") { item_select=(Inventory[Inventory.Count-1] + string.Empty).Split(new char[] { '*' }); personal_params[6] = int.Parse(item_select[3]); }
+        if (personal_params[7]==0 && ext[0]=="s") { item_select=(Inventory[Inventory.Count-1] + string.Empty).Split(new char[] { '*' }); personal_params[7] = int.Parse(item_select[3]); }
     }
 
     /// <summary>
@@ -1667,8 +1663,6 @@ public class player_contr : Photon.MonoBehaviour
 	/// </summary>
 	void item_taken_bot(string item_type, int item_id)
 	{
-	    GameObject g = gameObject.gameObject;
-        player_contr p = g.GetComponent<player_contr>();
         Transform helmet_dummy = transform.Find("mixamorig:Hips/mixamorig:Spine/mixamorig:Spine1/mixamorig:Spine2/mixamorig:Neck/mixamorig:Head/dummy_head").transform;
         Transform weapon_dummy = transform.Find("mixamorig:Hips/mixamorig:Spine/mixamorig:Spine1/mixamorig:Spine2/mixamorig:RightShoulder/mixamorig:RightArm/mixamorig:RightForeArm/mixamorig:RightHand/dummy_weapon").transform;
         Transform shield_dummy = transform.Find("mixamorig:Hips/mixamorig:Spine/mixamorig:Spine1/mixamorig:Spine2/mixamorig:LeftShoulder/mixamorig:LeftArm/mixamorig:LeftForeArm/dummy_shield").transform;
@@ -2204,7 +2198,7 @@ public class player_contr : Photon.MonoBehaviour
                 {
                     for (int i = 0; i < Inventory.Count; i++)
                     {
-                        string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                        string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                         if (personal_params[5] == int.Parse(arr_inv_items_param[3]))
                         {
                             weapon_canv.transform.FindChild("GUI_Weapon/pic").GetComponent<Image>().sprite = glob_scr.GetComponent<GLOBAL_items>().Weapons_icons[int.Parse(arr_inv_items_param[1]) - 1];
@@ -2242,7 +2236,7 @@ public class player_contr : Photon.MonoBehaviour
                 {
                     for (int i = 0; i < Inventory.Count; i++)
                     {
-                        string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                        string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                         if (personal_params[6] == int.Parse(arr_inv_items_param[3]))
                         {
                             helmet_canv.transform.FindChild("GUI_Helmet/pic").GetComponent<Image>().sprite = glob_scr.GetComponent<GLOBAL_items>().Helmets_icons[int.Parse(arr_inv_items_param[1]) - 1];
@@ -2277,7 +2271,7 @@ public class player_contr : Photon.MonoBehaviour
                 {
                     for (int i = 0; i < Inventory.Count; i++)
                     {
-                        string[] arr_inv_items_param = string.Concat(Inventory[i], string.Empty).Split(new char[] { '*' });
+                        string[] arr_inv_items_param = (Inventory[i] + string.Empty).Split(new char[] { '*' });
                         if (personal_params[7] == int.Parse(arr_inv_items_param[3]))
                         {                            
                             shield_canv.transform.FindChild("GUI_Shield/pic").GetComponent<Image>().sprite = glob_scr.GetComponent<GLOBAL_items>().Shields_icons[int.Parse(arr_inv_items_param[1]) - 1];

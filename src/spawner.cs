@@ -217,10 +217,9 @@ public class spawner : Photon.MonoBehaviour {
 
             Vector3 spawn_point = new Vector3(0, 0, 0);
             GameObject[] all_sp_points = GameObject.FindGameObjectsWithTag("spawn_point");
-            GameObject[] far_sp_points = new GameObject[0];
             // Collects points more than 3.8 units from the player, filled from index 0 upward, so
             // the non-null count equals the filled prefix. Holds at most 100.
-            far_sp_points = new GameObject[100];
+            GameObject[] far_sp_points = new GameObject[100];
             float dist_to_player = 0;
             int i = 0;
             foreach (GameObject go in all_sp_points) {
